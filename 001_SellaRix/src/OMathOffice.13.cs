@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using Microsoft.Office.Interop.PowerPoint;
+using C = System.Math;
+using O = Microsoft.Office.Interop.PowerPoint;
+using P = Microsoft.Office.Interop.Excel;
+using S = System.String;
+using T = System.Text;
+using U = System.Linq;
+using V = System.Int32;
+using W = System.Windows.Forms;
+using X = SellaRix;
+using Y = Microsoft.Office.Interop.PowerPoint.Application;
+using Z = Microsoft.Office.Interop.Excel.Application;
+
+
+namespace SellaRix
+{
+    public class OMathOffice
+    {
+        public int ShapeConnPowerPointSketch(OMathExp x, O.Chart c)
+        {
+            int eqPos;
+            string txt1, txt2;
+            dynamic tempShape;
+            foreach (dynamic item in c.Shapes)
+            {
+                string[] Details;
+                // Alternative text holds "|"-separated KEY=name entries. Entries without "=" are
+                // skipped, and only the first "=" splits, so a name may itself contain "=".
+                Details = ((string)item.AlternativeText).Split('|');
+                foreach (string det in Details)
+                {
+                    if (det.Contains("="))
+                    {
+                        eqPos = det.IndexOf("=");
+                        txt1 = det.Substring(0, eqPos);
+                        txt2 = det.Substring(eqPos + 1);
+                        // Any failure, such as an unknown shape name or an unconnected connector,
+                        // reports this shape and moves on to the next entry.
+                        try
+                        {
+                            // Keys match case-sensitively; unknown keys are ignored.
+                            switch (txt1)
+                            {
+                                case "TEXTCONN":
+                                    tempShape = c.Shapes[txt2];
+                                    // Averages the top-left corners of the two connected shapes,
+                                    // not their centres: Lefts 100 and 300 put the label at 200.
+                                    item.Left = (tempShape.ConnectorFormat.BeginConnectedShape.Left + tempShape.ConnectorFormat.EndConnectedShape.Left) / 2;
+                                    item.Top = (tempShape.ConnectorFormat.BeginConnectedShape.Top + tempShape.ConnectorFormat.EndConnectedShape.Top) / 2;
+                                    break;
+                                case "POINT1":
+                                    tempShape = c.Shapes[txt2];
+                                    // Node goes to the linked shape's left edge at mid-height: Top
+                                    // 50, Height 20 gives y 60.
+                                    item.Nodes.SetPosition(1, tempShape.Left, tempShape.Top + tempShape.Height / 2);
+                                    break;
+                                case "POINT2":
+                                    tempShape = c.Shapes[txt2];
+                                    item.Nodes.SetPosition(2, tempShape.Left, tempShape.Top + tempShape.Height / 2);
+                                    break;
+                                case "POINT3":
+                                    tempShape = c.Shapes[txt2];
+                                    item.Nodes.SetPosition(3, tempShape.Left, tempShape.Top + tempShape.Height / 2);
+                                    break;
+                                case "POINT4":
+                                    tempShape = c.Shapes[txt2];
+                                    item.Nodes.SetPosition(4, tempShape.Left, tempShape.Top + tempShape.Height / 2);
+                                    break;
+                                default:
+                                    break;
+                            }
+                        }
+                        catch
+                        {
+                            W.MessageBox.Show("Assign failed:" + item.Name);
+                        }
+                    }
+                }
+            }
+            return x.NPar;
+        }
+    }
+}
