@@ -158,6 +158,7 @@ namespace OMathCompXML
                             // archive in Update mode is disposed.
                             using (StreamWriter writer = new StreamWriter(entry.Open()))
                             {
+                                writer.BaseStream.SetLength(0);
                                 writer.Write(strXML);
                             }
                         }
@@ -311,6 +312,7 @@ namespace OMathCompXML
                         {
                             using (StreamWriter writer = new StreamWriter(entry.Open()))
                             {
+                                writer.BaseStream.SetLength(0);
                                 writer.Write(strXML);
                             }
                         }
@@ -412,6 +414,7 @@ namespace OMathCompXML
                         {
                             using (StreamWriter writer = new StreamWriter(entry.Open()))
                             {
+                                writer.BaseStream.SetLength(0);
                                 writer.Write(strXML);
                             }
                         }
@@ -473,9 +476,8 @@ namespace OMathCompXML
             InXML.LoadXml(strInXML);
             // The input is regrouped before the transform.
             MoveFunctionRoot(InXML);
-            // The fixed folder in this path must exist, or Save throws before any output is
-            // written.
-            InXML.Save("c:\\temp\\InXML.xml");
+            // The regrouped input is kept beside the output files.
+            InXML.Save(Path.Combine(Path.GetDirectoryName(pathFileWord), "InXML.xml"));
             transform = new XslCompiledTransform(true);
             settings = new XmlWriterSettings();
 
@@ -804,7 +806,7 @@ namespace OMathCompXML
         /// Keeps the body children between the bookmark named sectionName and the bookmarkEnd with
         /// its w:id. The start is found as a body child or one level inside one; the end only as a
         /// direct body child. bID starts at -1, so no end matches before the start. Example: [p1,
-        /// p2 holding the start, p3, p4, end, sectPr] removes 6 and 5, then 2, leaving p1, p3, p4.
+        /// p2 holding the start, p3, p4, end, sectPr] removes 6 and 5, then 1, leaving p2, p3, p4.
         /// If the end is not found, bEnd stays 0 and the first loop removes every child.
         /// </summary>
         private int TrimBookmark(XmlDocument AdoMathXML)
@@ -866,7 +868,7 @@ namespace OMathCompXML
                     removeNode = xmlRoot.ChildNodes[i - 1];
                     xmlRoot.RemoveChild(removeNode);
                 }
-                for (int i = bStart; i > 1; i--)
+                for (int i = bStart - 1; i > 0; i--)
                 {
                     removeNode = xmlRoot.ChildNodes[i - 1];
                     xmlRoot.RemoveChild(removeNode);
@@ -879,16 +881,15 @@ namespace OMathCompXML
         /// Keeps the body children of section Sec (1-based). A child ends a section when it is a
         /// w:sectPr or contains one at any depth. secStart is the position of end Sec-1 and secEnd
         /// that of end Sec. Example: Sec 2 with ends at positions 3 and 7 of 9 children removes 9
-        /// and 8, then 3 and 2, leaving 1, 4, 5, 6, 7. Position 1 is always kept. For Sec 1 nothing
-        /// is removed at the front. If end Sec is not found, secEnd stays 1 and only the first
-        /// child remains.
+        /// and 8, then 3, 2 and 1, leaving 4, 5, 6, 7. For Sec 1 nothing is removed at the front.
+        /// If end Sec is not found, secEnd stays 0 and no child remains.
         /// </summary>
         private int TrimSection(XmlDocument AdoMathXML, int Sec)
         {
             XmlNodeList nodeList;
             int EqCount = 0;
             int secStart = 0;
-            int secEnd = 1;
+            int secEnd = 0;
             int SecCount = 0;
             // <w:sectPr> </ w:sectPr > in //w:body
 
@@ -933,7 +934,7 @@ namespace OMathCompXML
                     removeNode = xmlRoot.ChildNodes[i - 1];
                     xmlRoot.RemoveChild(removeNode);
                 }
-                for (int i = secStart; i > 1; i--)
+                for (int i = secStart; i > 0; i--)
                 {
                     removeNode = xmlRoot.ChildNodes[i - 1];
                     xmlRoot.RemoveChild(removeNode);
