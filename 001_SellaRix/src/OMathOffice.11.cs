@@ -1,5 +1,4 @@
 using System;
-using IWshRuntimeLibrary;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
@@ -8,7 +7,7 @@ using System.Linq;
 
 namespace SellaRix
 {
-    public class OMathOffice
+    public partial class OMathOffice
     {
         /// <summary>
         /// Привязываем подписи и концы соединительных линий к фигурам (эскиз узла)

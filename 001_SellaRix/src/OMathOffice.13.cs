@@ -16,7 +16,7 @@ using Z = Microsoft.Office.Interop.Excel.Application;
 
 namespace SellaRix
 {
-    public class OMathOffice
+    public partial class OMathOffice
     {
         public int ShapeConnPowerPointSketch(OMathExp x, O.Chart c)
         {

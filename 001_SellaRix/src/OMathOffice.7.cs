@@ -1,5 +1,3 @@
-using SellaRix.Defines;
-using SellaRix.Serialize;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
