@@ -15,7 +15,7 @@ namespace SellaRix
     /// property, keyed per section, prefix, sheet or slide, keeps that part's ID so a later save
     /// can replace it. The class also prints assigned parameters into a Word or Excel table.
     /// </summary>
-    public class OMathOffice
+    public partial class OMathOffice
     {
         public string SavePartWord(int Sec, OMathExp x)
         {
@@ -352,13 +352,13 @@ namespace SellaRix
             Microsoft.Office.Interop.Excel.Worksheet wSheet;
             Microsoft.Office.Interop.Excel.Shape h1;
             Microsoft.Office.Interop.Excel.Range rCell;
-            Microsoft.Office.Interop.Word.Range wRng;
+            Microsoft.Office.Interop.Word.Range wRng = null;
             
-            // Read outside the try, so a failure here reaches the caller rather than the "table
-            // aborted" message.
-            wRng = x.aDoc.Paragraphs.First.Range;
             try
             {
+                // The Word document is needed only to build names up as equations (SubPrefix).
+                if (x.SubPrefix)
+                    wRng = x.aDoc.Paragraphs.First.Range;
                 wSheet = t.Parent;
                 // One column is always added, and a second only if the table still has fewer than
                 // three. The last column then takes the values, e.g. one column grows to three and

@@ -188,6 +188,38 @@ namespace SellaRix {
 
 
       /// <summary>
+      /// Lists the custom XML parts of the sheet's workbook in one message, marking the part
+      /// that the sheet's property "CustomPartID_" + w.Name names. Returns the part count.
+      /// </summary>
+      public int ExcelParts(Excel.Worksheet w)
+      {   // list parts of active Excel document
+         Excel.Workbook anyWorkbook = w.Parent;
+         Office.DocumentProperties p =
+                         (Office.DocumentProperties)anyWorkbook.CustomDocumentProperties;
+         string strPartID = "unassigned";
+         string strCustomPart = "CustomPartID_" + w.Name;
+
+         foreach (Office.DocumentProperty item in p)
+         {     // scan properties for the one of this sheet
+            if (item.Name == strCustomPart)
+               strPartID = item.Value.ToString();
+         }
+
+         string strList = strCustomPart + ": " + strPartID;
+         int n = 0;
+         foreach (Office.CustomXMLPart part in anyWorkbook.CustomXMLParts)
+         {
+            n++;
+            strList += "\n" + n.ToString() + ". " + part.Id;
+            if (part.Id == strPartID)
+               strList += " <- " + w.Name;
+         }
+         MessageBox.Show(strList, anyWorkbook.Name + " Custom XML Parts: " + n.ToString());
+         return n;
+      }  // end int ExcelParts()
+
+
+      /// <summary>
       /// The property is looked up by slide name, as in the Excel path but without the cell
       /// fallback. A slide with no matching property loads nothing. Sec is not used.
       /// </summary>

@@ -8,7 +8,7 @@ using Microsoft.Office.Tools.Ribbon;
 
 using Excel_Core = Microsoft.Office.Core;
 using Excel_Interop = Microsoft.Office.Interop.Excel;
-using VSTOExcel = Microsoft.Office.Tools.Excel;
+using SellaRix;
 
 namespace ExcelAddInAdo
 {
@@ -83,6 +83,9 @@ namespace ExcelAddInAdo
         }
         private void RibbonExcelAdo_Load(object sender, RibbonUIEventArgs e)
         {
+            xe = new SellaRix.OMathExp();
+            xp = new SellaRix.OMathExp();
+            xo = new SellaRix.OMathOffice();
             groupSketch.Visible = false;
             groupChart.Visible = false;
             comboBoxChartName.Items.Clear();
@@ -449,7 +452,7 @@ namespace ExcelAddInAdo
             xe.Init();
             xo.LoadPartExcel(Sec, aWS, xe);
             xe.Evaluate();
-            xo.DisplaParsList( comboBoxPar, xe);
+            DisplaParsList(comboBoxPar);
 
             MessageBox.Show("XML Loaded");
             string ss = Globals.ThisAddIn.Nick;
@@ -608,6 +611,9 @@ namespace ExcelAddInAdo
             buttonLoadXML.Visible = checkBoxExternal.Checked;
             buttonSaveXML.Visible = checkBoxExternal.Checked;
             buttonPTC.Visible = checkBoxExternal.Checked;
+            buttonListPArts.Visible = checkBoxExternal.Checked;
+            buttonCopyPars.Visible = checkBoxExternal.Checked;
+            editBoxAltText.Visible = checkBoxExternal.Checked;
             comboBoxIndex.Items.Clear();   // clear list first
             comboBoxIndex.Text = "-";
             buttonAnimateChart.Enabled = true;
@@ -707,13 +713,13 @@ namespace ExcelAddInAdo
                     Excel_Interop.Range aRange = null;
                     string parvalue ;
 
-                    // Rows index DataBodyRange; rows 2 to ListRows.Count - 1 are read, so the
-                    // first and last data rows are not.
-                    for (int row = 2; row < ResultTable.ListRows.Count; row++)
+                    // Rows index DataBodyRange; rows 2 to ListRows.Count are read, as PrintParsExcel
+                    // writes them, so the first data row is not.
+                    for (int row = 2; row <= ResultTable.ListRows.Count; row++)
                     {
                         try 
                         { 
-                            aRange = (Excel_Interop.Range) ResultTable.DataBodyRange.Cells[row, 3];
+                            aRange = (Excel_Interop.Range) ResultTable.DataBodyRange.Cells[row, ResultTable.ListColumns.Count];
                             // Text is the displayed cell text, so the number format and current
                             // culture decide whether TryParse accepts it. The text, not val, is
                             // handed on.
@@ -721,8 +727,8 @@ namespace ExcelAddInAdo
                             if (double.TryParse(aux, out val))
                             {
                                 aRange = (Excel_Interop.Range)ResultTable.DataBodyRange.Cells[row, 2];
-                                // Column 2 holds the parameter name and column 3 its value; rows
-                                // with non-numeric values are skipped.
+                                // Column 2 holds the parameter name and the last column its value;
+                                // rows with non-numeric values are skipped.
                                 parname = aRange.Text;  // "b"
                                 xe.SetParamValueInit(parname, aux);
                             }
@@ -786,6 +792,8 @@ namespace ExcelAddInAdo
                 // The edited fields are written back at the index the name lookup returned.
                 parname = xe.SetParameterByIndex(i);
             }
+            // Evaluated again so the results follow the set value, as in the Word ribbon.
+            xe.Evaluate();
         }
 
         private void buttonReadChart_Click(object sender, RibbonControlEventArgs e)
