@@ -4,6 +4,12 @@ namespace WordAddInAdo
     {
         private System.ComponentModel.IContainer components = null;
 
+        public RibbonWordAdo()
+            : base(Globals.Factory.GetRibbonFactory())
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -719,5 +725,30 @@ namespace WordAddInAdo
         internal Microsoft.Office.Tools.Ribbon.RibbonMenu menuChart;
         internal Microsoft.Office.Tools.Ribbon.RibbonEditBox editBoxZOrder;
         internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox checkBoxKeep;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonAbout;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonApplyCart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonApplySketch;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonChart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonClearTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonCopyPars;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonExportExcel;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonExportPPT;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonExportWord;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonGetSec;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonLoadParts;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonLoadXML;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonPTC;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonPrintBookmarks;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonPrintTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadBookmarks;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadChart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadSketch;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReset;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSaveParts;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSaveXML;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSelectTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSet;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSketch;
     }
 }

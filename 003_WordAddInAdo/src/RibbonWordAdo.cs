@@ -46,9 +46,18 @@ namespace WordAddInAdo
         public Microsoft.Office.Interop.Word.Shape ResultCanvas;
         public Microsoft.Office.Core.Shape ResultShape;
         string docPath;
+        public OMathExp xe;
+        public OMathExp xp;
+        public OMathOffice xo;
 
         private void RibbonWordAdo_Load(object sender, RibbonUIEventArgs e)
         {
+            xe = new OMathExp();
+            xp = new OMathExp();
+            xo = new OMathOffice();
+            oWord = Globals.ThisAddIn.Application;
+            xe.oWord = oWord;
+            xp.oWord = oWord;
             // The chart, sketch and export groups stay hidden until their toggle buttons in Modals
             // are checked.
             groupChart.Visible = false;
@@ -88,6 +97,8 @@ namespace WordAddInAdo
             aDoc = Globals.ThisAddIn.Application.ActiveDocument;
             aSec = (Section)aDoc.Sections[1];
             aDoc.Activate();
+            xe.aDoc = aDoc;
+            xp.aDoc = aDoc;
 
             MessageBox.Show("Reset:" + aDoc.Name);
             docPath = aDoc.Path;
@@ -404,6 +415,8 @@ namespace WordAddInAdo
             buttonLoadXML.Visible = checkBoxExternal.Checked;
             buttonPTC.Visible = checkBoxExternal.Checked;
             buttonSaveXML.Visible = checkBoxExternal.Checked;
+            buttonGetSec.Visible = checkBoxExternal.Checked;
+            editBoxAltText.Visible = checkBoxExternal.Checked;
         }
 
 
@@ -418,14 +431,14 @@ namespace WordAddInAdo
             }
             if (xe.Trans == false)
             {
-                // Only rows 2 through Count-1 are read, so neither the first nor the last row is
-                // read. Column 2 holds the token name and column 3 its value. Rows whose value is
-                // not a number are skipped.
-                for (int k = 2; k < ResultTable.Rows.Count; k++)
+                // Rows 2 through Count are read, as PrintParsWord writes them. Column 2 holds the
+                // token name and the last column its value. Rows whose value is not a number are
+                // skipped.
+                for (int k = 2; k <= ResultTable.Rows.Count; k++)
                 {
                     try
                     {
-                        t = ResultTable.Cell(k, 3).Range.Text;
+                        t = ResultTable.Cell(k, ResultTable.Columns.Count).Range.Text;
                         // Word cell text ends with the two-character end-of-cell marker, which
                         // must be cut off before parsing. A cell with fewer than two characters
                         // throws, and the catch skips that row.
@@ -612,6 +625,294 @@ namespace WordAddInAdo
             else
                 
                     MessageBox.Show("Check Bookmarks");
+        }
+
+        private void buttonReadBookmarks_Click(object sender, RibbonControlEventArgs e)
+        {
+            double v = 0;
+            string t, b;
+            // The counterpart of Print Book: each printed parameter's value is read back from the
+            // bookmark named BookPrefix + its name (or its BookName). Bookmarks whose text is not a
+            // number are skipped.
+            if (!xe.Bookmarks)
+            {
+                MessageBox.Show("Check Bookmarks");
+                return;
+            }
+            int r = xe.GetParameters();
+            for (int j = 0; j < r; j++)
+            {
+                xe.GetParameterByIndex(j + 1);
+                if (!xe.currPar.Prn || !xe.currPar.Assign) continue;
+                b = xe.BookPrefix + xe.currPar.Name;
+                if (!aDoc.Bookmarks.Exists(b)) b = xe.currPar.BookName;
+                if (b == "" || !aDoc.Bookmarks.Exists(b)) continue;
+                t = aDoc.Bookmarks[b].Range.Text;
+                if (double.TryParse(t, out v))
+                    xe.SetParamValueInit(xe.currPar.Name, t);
+            }
+            xe.Evaluate();
+            DisplaParsList();
+        }
+
+        /// <summary>
+        /// Switching sections resets xe, rebuilds every section-dependent list, then loads and
+        /// evaluates that section's stored expression. Sections is 1-based.
+        /// </summary>
+        private void comboBoxSection_TextChanged(object sender, RibbonControlEventArgs e)
+        {
+            xe.Init();
+            int.TryParse(comboBoxSection.Text, out Sec);
+            oWord = Globals.ThisAddIn.Application;
+            aDoc = oWord.ActiveDocument;
+            xe.aDoc = aDoc;
+            xp.aDoc = aDoc;
+            docPath = aDoc.Path;
+            try
+            {
+                aSec = (Section)aDoc.Sections[Sec];
+            }
+            catch
+            {
+                MessageBox.Show("Section missing: " + comboBoxSection.Text);
+                return;
+            }
+            swr = aSec.Range;
+            swr.Select();
+            labelSheet.Label = "Section " + Sec.ToString();
+            // A new section starts with no bookmark chosen, so its own part is loaded.
+            BookName = "";
+            bmr = null;
+            editBoxNameCopy.Text = "";
+            comboBoxPar.Items.Clear();
+            editBoxVal.Text = "";
+            try
+            {
+                comboBoxList.Items.Clear(); comboBoxList.Text = "-";
+                for (int j = 1; j <= swr.Tables.Count; j++)
+                {
+                    RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                    item.Label = j.ToString();
+                    comboBoxList.Items.Add(item);
+                }
+                // Items[0] throws when the section has no tables; the catch below handles that case.
+                comboBoxList.Text = comboBoxList.Items[0].Label;
+                ResultTable = swr.Tables[1];
+            }
+            catch
+            {
+                ResultTable = null;
+                if (xe.Prompt)
+                    MessageBox.Show("Tables failed.");
+            }
+            try
+            {
+                comboBoxBook.Items.Clear(); comboBoxBook.Text = "-";
+                foreach (Bookmark aBook in swr.Bookmarks)
+                {
+                    oWord.StatusBar = "Bookmark:" + aBook.Name;
+                    RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                    item.Label = aBook.Name;
+                    comboBoxBook.Items.Add(item);
+                }
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Bookmarks failed.");
+            }
+            try
+            {
+                comboBoxChartName.Items.Clear(); comboBoxChartName.Text = "-";
+                ResultChart = null;
+                foreach (Microsoft.Office.Interop.Word.Shape aShape in swr.ShapeRange)
+                {
+                    oWord.StatusBar = "Shape:" + aShape.Name;
+                    if (aShape.HasChart == MsoTriState.msoTrue)
+                    {
+                        RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                        item.Label = aShape.Name;
+                        comboBoxChartName.Items.Add(item);
+                    }
+                }
+                comboBoxChartName.Text = comboBoxChartName.Items[0].Label;
+                ChartName = comboBoxChartName.Text;
+                ResultChart = swr.ShapeRange[ChartName].Chart;
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Filling Chart failed.");
+            }
+            try
+            {
+                comboBoxSketchName.Items.Clear(); comboBoxSketchName.Text = "-";
+                ResultSketch = null;
+                foreach (Microsoft.Office.Interop.Word.Shape aShape in swr.ShapeRange)
+                {
+                    // Only charts whose shape name starts with "Sketch" count as sketches.
+                    if (aShape.HasChart == MsoTriState.msoTrue && aShape.Name.StartsWith("Sketch"))
+                    {
+                        RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                        item.Label = aShape.Name;
+                        comboBoxSketchName.Items.Add(item);
+                    }
+                }
+                comboBoxSketchName.Text = comboBoxSketchName.Items[0].Label;
+                ResultSketch = swr.ShapeRange[comboBoxSketchName.Text].Chart;
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Filling Sketch failed.");
+            }
+            try
+            {
+                comboBoxCanvasName.Items.Clear(); comboBoxCanvasName.Text = "-";
+                ResultCanvas = null;
+                foreach (Microsoft.Office.Interop.Word.Shape aShape in swr.ShapeRange)
+                {
+                    if (aShape.Type == MsoShapeType.msoCanvas)
+                    {
+                        RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                        item.Label = aShape.Name;
+                        comboBoxCanvasName.Items.Add(item);
+                    }
+                }
+                comboBoxCanvasName.Text = comboBoxCanvasName.Items[0].Label;
+                ResultCanvas = swr.ShapeRange[comboBoxCanvasName.Text];
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Filling Canvas failed.");
+            }
+            try
+            {
+                comboBoxParts.Items.Clear(); comboBoxParts.Text = "-";
+                foreach (DocumentProperty xPart in (DocumentProperties)aDoc.CustomDocumentProperties)
+                {
+                    oWord.StatusBar = "Property:" + xPart.Name;
+                    RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                    item.Label = xPart.Name + ": " + xPart.Value;
+                    comboBoxParts.Items.Add(item);
+                }
+                comboBoxParts.Text = comboBoxParts.Items[0].Label;
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Custom XML failed.");
+            }
+            xe.BookPrefix = BookName;
+            xo.LoadPartWord(Sec, xe);
+            xe.Evaluate();
+            DisplaParsList();
+        }
+
+        /// <summary>
+        /// Choosing a bookmark makes its name the prefix (BookName) and loads the expression stored
+        /// for it, when there is one; otherwise the section's expression stays.
+        /// </summary>
+        private void comboBoxBook_TextChanged(object sender, RibbonControlEventArgs e)
+        {
+            try
+            {
+                string text = comboBoxBook.Text;
+                bmr = aDoc.Bookmarks[text];
+                BookName = text;
+                bmr.Range.Select();
+                labelSheet.Label = BookName;
+                xe.BookPrefix = BookName;
+                xo.LoadPartWord(Sec, xe);
+                xe.Evaluate();
+                DisplaParsList();
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("Bookmark aborted");
+            }
+        }
+
+        private void comboBoxChartName_TextChanged(object sender, RibbonControlEventArgs e)
+        {
+            try
+            {
+                string n = comboBoxChartName.Text;
+                ResultChart = aSec.Range.ShapeRange[n].Chart;
+                ChartName = n;
+                ResultChart.Select();
+                MessageBox.Show("Result Chart found: " + n);
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("chart aborted");
+            }
+        }
+
+        private void comboBoxCanvasName_TextChanged(object sender, RibbonControlEventArgs e)
+        {
+            try
+            {
+                string n = comboBoxCanvasName.Text;
+                Microsoft.Office.Interop.Word.Shape c = aSec.Range.ShapeRange[n];
+                // Only a drawing canvas has canvas items to read and apply.
+                if (c.Type != MsoShapeType.msoCanvas)
+                {
+                    MessageBox.Show("No canvas: " + n);
+                    return;
+                }
+                ResultCanvas = c;
+                object fD = Type.Missing;
+                ResultCanvas.Select(ref fD);
+                MessageBox.Show("Result Canvas found: " + n);
+            }
+            catch
+            {
+                if (xe.Prompt)
+                    MessageBox.Show("canvas aborted");
+            }
+        }
+
+        private void comboBoxSketchName_TextChanged(object sender, RibbonControlEventArgs e)
+        {
+            try
+            {
+                string n = comboBoxSketchName.Text;
+                ResultSketch = aSec.Range.ShapeRange[n].Chart;
+                ResultSketch.Select();
+                MessageBox.Show("Result Sketch found: " + n);
+                try
+                {
+                    comboBoxShapeName.Items.Clear(); comboBoxShapeName.Text = "-";
+                    editBoxAltText.Text = "";
+                    editBoxShapeName.Text = "";
+                    // Lists the named shapes drawn inside the sketch chart so one can be renamed,
+                    // given alt text or moved in z-order.
+                    foreach (Microsoft.Office.Interop.Word.Shape aShape in ResultSketch.Shapes)
+                    {
+                        if (aShape.Name.Length > 0)
+                        {
+                            oWord.StatusBar = "Sketch List:" + aShape.Name;
+                            RibbonDropDownItem item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                            item.Label = aShape.Name;
+                            comboBoxShapeName.Items.Add(item);
+                        }
+                    }
+                    comboBoxShapeName.Text = comboBoxShapeName.Items[0].Label;
+                }
+                catch
+                {
+                    if (xe.Prompt)
+                        MessageBox.Show("Sketch Shapes failed.");
+                }
+            }
+            catch
+            {
+                MessageBox.Show("sketch aborted");
+            }
         }
 
         private void buttonGetSec_Click(object sender, RibbonControlEventArgs e)
