@@ -729,6 +729,28 @@ namespace PowerPointAddInAdo
         internal Microsoft.Office.Tools.Ribbon.RibbonEditBox editBoxNameCopy;
         internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox checkBoxAutoEval;
         internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox checkBoxKeep;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonAbout;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReset;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSet;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonPrintTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonClearTable;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonChart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadChart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonApplyCart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSketch;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonReadSketch;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonApplySketch;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonLoadParts;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSaveParts;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonLoadXML;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonSaveXML;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonCopyPars;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonPTC;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonCopyName;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonAnimateChart;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonDown;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonUp;
     }
 
     partial class ThisRibbonCollection

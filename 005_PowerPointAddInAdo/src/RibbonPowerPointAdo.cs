@@ -9,6 +9,7 @@ using System.Globalization;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
+using SellaRix;
 
 
 namespace PowerPointAddInAdo
@@ -28,13 +29,14 @@ namespace PowerPointAddInAdo
         /// <summary>
         /// 1-based slide index of the slide whose expression is read and written.
         /// </summary>
-        int Sec = 0; // Read/Write section
+        int Sec = 1; // Read/Write section
         /// <summary>
         /// 1-based index of a second slide used as a chart source; it follows Sec unless changed.
         /// </summary>
         int No = 0; // aux
 
         public SellaRix.OMathExp xe, xp, xg;
+        public SellaRix.OMathOffice xo;
 
         public int EasySum(int number1, int number2)
         {
@@ -43,6 +45,10 @@ namespace PowerPointAddInAdo
 
         private void RibbonPowerPointAdo_Load(object sender, Microsoft.Office.Tools.Ribbon.RibbonUIEventArgs e)
         {
+            xo = new SellaRix.OMathOffice();
+            xe = new SellaRix.OMathExp();
+            xp = new SellaRix.OMathExp();
+            xg = new SellaRix.OMathExp();
             comboBoxChartName.Items.Clear();
             comboBoxSketchName.Items.Clear();
             comboBoxParts.Items.Clear();
@@ -438,7 +444,7 @@ namespace PowerPointAddInAdo
                     xo.ChartParsPPT(ResultChart, lg, cu, xg);
                 }
             }
-            ResultSketch.ChartType = Office.XlChartType.xlXYScatterSmooth;
+            ResultChart.ChartType = Office.XlChartType.xlXYScatterSmooth;
         }
 
         private void buttonSketch_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
@@ -475,7 +481,7 @@ namespace PowerPointAddInAdo
             xe.Init();
             xo.LoadPartPPT(Sec, aSlide, xe);
             xe.Evaluate();
-            xo.DisplaParsList(comboBoxPar, xe);
+            DisplaParsList(comboBoxPar);
             System.Windows.Forms.MessageBox.Show("XML Loaded");
             string n = Globals.ThisAddIn.Nick;
             if (xe.Prompt) { System.Windows.Forms.MessageBox.Show(n); }
@@ -645,6 +651,7 @@ namespace PowerPointAddInAdo
             buttonCopyPars.Visible = checkBoxExternal.Checked;
             buttonCopyName.Visible = checkBoxExternal.Checked;
             editBoxNameCopy.Visible = checkBoxExternal.Checked;
+            editBoxAltText.Visible = checkBoxExternal.Checked;
             comboBoxNo.Visible = checkBoxExternal.Checked;
 
             comboBoxIndex.Items.Clear();
@@ -672,14 +679,14 @@ namespace PowerPointAddInAdo
             {
                 double dm;
                 string saa, sbb;
-                // Reads only rows 2 through Count - 1: column 2 holds the name and column 3 the
-                // value. Cells that are not numeric in the current culture are skipped. Tables in
-                // Trans layout are not read back.
-                for (int r = 2; r < ResultTable.Rows.Count; r++)
+                // Reads rows 2 through Count, as PrintParsPPT writes them: column 2 holds the name
+                // and the last column the value. Cells that are not numeric in the current culture
+                // are skipped. Tables in Trans layout are not read back.
+                for (int r = 2; r <= ResultTable.Rows.Count; r++)
                 {
                     try
                     {
-                        saa = ResultTable.Cell(r, 3).Shape.TextFrame.TextRange.Text;
+                        saa = ResultTable.Cell(r, ResultTable.Columns.Count).Shape.TextFrame.TextRange.Text;
                         if (double.TryParse(saa, out dm))
                         {
                             sbb = ResultTable.Cell(r, 2).Shape.TextFrame.TextRange.Text;
