@@ -13,12 +13,6 @@ namespace OfficeHost
         // OfficeHost compile FILE [Sec] [sectionName]
         public static void Run(string[] args)
         {
-            if (args.Length < 2)
-            {
-                Console.WriteLine("usage: OfficeHost compile FILE(.docx .pptx .xlsx .vsdx .xml .mml) [Sec] [sectionName]");
-                Environment.ExitCode = 1;
-                return;
-            }
             string file = Path.GetFullPath(args[1]);
             int Sec = args.Length > 2 ? int.Parse(args[2]) : 1;
             OMathComp comp = new OMathComp();

@@ -1,9 +1,7 @@
 // Stands in for Excel loading the AdoMath add-in: `OfficeHost excel BOOK.xml` opens the workbook
 // (the stand-in's XML file) in the stand-in application, creates the add-in with it and runs its
 // startup, creates the ribbon and raises Load, then shows the window. Closing saves the workbook.
-using System;
 using System.IO;
-using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace OfficeHost
@@ -12,12 +10,6 @@ namespace OfficeHost
     {
         public static void Run(string[] args)
         {
-            if (args.Length < 2)
-            {
-                Console.WriteLine("usage: OfficeHost excel BOOK.xml");
-                Environment.ExitCode = 1;
-                return;
-            }
             Excel.Application app = new Excel.Application();
             Excel.Workbook book = app.Workbooks.Open(args[1]);
             ExcelAddInAdo.ThisAddIn addIn = new ExcelAddInAdo.ThisAddIn(app);
@@ -25,13 +17,11 @@ namespace OfficeHost
             ExcelAddInAdo.RibbonExcelAdo ribbon = new ExcelAddInAdo.RibbonExcelAdo();
             ribbon.OnLoad();
             string shown = Path.GetTempFileName();
-            Application.EnableVisualStyles();
-            Application.Run(new HostWindow(ribbon, () =>
+            HostWindow.Run(addIn, ribbon, () =>
             {
                 book.SaveCopyAs(shown);
                 return File.ReadAllText(shown);
-            }, book.Save));
-            addIn.OnShutdown();
+            }, book.Save);
             File.Delete(shown);
         }
     }

@@ -40,6 +40,14 @@ namespace OfficeHost
             };
         }
 
+        /// <summary>Shows the window until the user closes it, then shuts the add-in down.</summary>
+        public static void Run(Microsoft.Office.Tools.AddInBase addIn, RibbonBase ribbon, Func<string> documentXml, Action save)
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new HostWindow(ribbon, documentXml, save));
+            addIn.OnShutdown();
+        }
+
         /// <summary>Shows the document's XML again.</summary>
         public void RefreshXml()
         {

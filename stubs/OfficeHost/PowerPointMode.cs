@@ -1,9 +1,7 @@
 // Stands in for PowerPoint loading the AdoMath add-in: `OfficeHost powerpoint DECK.xml` opens the
 // presentation (the stand-in's XML file) in the stand-in application, creates the add-in with it and
 // runs its startup, creates the ribbon and raises Load, then shows the window. Closing saves.
-using System;
 using System.IO;
-using System.Windows.Forms;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace OfficeHost
@@ -12,12 +10,6 @@ namespace OfficeHost
     {
         public static void Run(string[] args)
         {
-            if (args.Length < 2)
-            {
-                Console.WriteLine("usage: OfficeHost powerpoint DECK.xml");
-                Environment.ExitCode = 1;
-                return;
-            }
             PowerPoint.Application app = new PowerPoint.Application();
             PowerPoint.Presentation deck = app.Presentations.Open(args[1]);
             PowerPointAddInAdo.ThisAddIn addIn = new PowerPointAddInAdo.ThisAddIn(app);
@@ -25,13 +17,11 @@ namespace OfficeHost
             PowerPointAddInAdo.RibbonPowerPointAdo ribbon = new PowerPointAddInAdo.RibbonPowerPointAdo();
             ribbon.OnLoad();
             string shown = Path.GetTempFileName();
-            Application.EnableVisualStyles();
-            Application.Run(new HostWindow(ribbon, () =>
+            HostWindow.Run(addIn, ribbon, () =>
             {
                 deck.SaveCopyAs(shown);
                 return File.ReadAllText(shown);
-            }, deck.Save));
-            addIn.OnShutdown();
+            }, deck.Save);
             File.Delete(shown);
         }
     }

@@ -9,7 +9,7 @@ namespace OfficeHost
         [STAThread]
         static void Main(string[] args)
         {
-            switch (args.Length > 0 ? args[0] : "")
+            switch (args.Length > 1 ? args[0] : "")
             {
                 case "compile": Compile.Run(args); break;
                 case "powerpoint": PowerPointMode.Run(args); break;
