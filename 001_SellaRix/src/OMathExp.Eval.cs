@@ -535,7 +535,11 @@ namespace SellaRix
                             foreach (XmlElement a in Slots(c[0], "m_e")) args.Add(EvalEQ(a));
                         else
                             args.Add(EvalEQ(e));
-                        toks.Add(new Tok { Op = 'V', Val = Apply(name, args) });
+                        // log₂ x: the subscript is the base; sin² x: the power applies to the result
+                        XmlElement sub = Slot(f, "m_sub"), sup = Slot(f, "m_sup");
+                        if (sub != null) args.Insert(0, EvalEQ(sub));
+                        double v = Apply(name, args);
+                        toks.Add(new Tok { Op = 'V', Val = sup == null ? v : Math.Pow(v, EvalEQ(sup)) });
                         return;
                     }
                 case 9:

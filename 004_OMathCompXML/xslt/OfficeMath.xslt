@@ -15,7 +15,7 @@
    5  m:d        delimiter          begChr+endChr "()"  one m_e per element
    6  m:eqArr    equation array     ""                  one m_e per row (BuildEqArrXML adds 31)
    7  m:nary     n-ary              chr, default "∫"    m_sub, m_sup, m_e
-   8  m:func     function           function name       m_e
+   8  m:func     function           function name       m_e, m_sub (log base), m_sup (power of the result)
    9  m:bar      bar                ""                  m_e
    10 m:box, m:borderBox            ""                  m_e
    11 m:m        matrix (Rows, Cols) ""                 m_e per cell, row-major
@@ -171,10 +171,19 @@
     </f>
   </xsl:template>
 
+  <!-- a name with a script (sin², log₂) keeps its base as the name and gives m_sub, m_sup -->
   <xsl:template match="m:func">
+    <xsl:variable name="script" select="m:fName/m:sSup | m:fName/m:sSub | m:fName/m:sSubSup"/>
     <f>
-      <xsl:call-template name="fattr"><xsl:with-param name="type" select="8"/><xsl:with-param name="text" select="normalize-space(m:fName)"/><xsl:with-param name="args" select="1"/></xsl:call-template>
+      <xsl:call-template name="fattr">
+        <xsl:with-param name="type" select="8"/>
+        <xsl:with-param name="text"><xsl:choose><xsl:when test="$script"><xsl:value-of select="normalize-space($script/m:e)"/></xsl:when><xsl:otherwise><xsl:value-of select="normalize-space(m:fName)"/></xsl:otherwise></xsl:choose></xsl:with-param>
+        <xsl:with-param name="args" select="1 + count($script/m:sub | $script/m:sup)"/>
+      </xsl:call-template>
       <xsl:call-template name="arg"><xsl:with-param name="ft" select="'m_e'"/><xsl:with-param name="node" select="m:e"/></xsl:call-template>
+      <xsl:for-each select="$script/m:sub | $script/m:sup">
+        <xsl:call-template name="arg"><xsl:with-param name="ft" select="concat('m_', local-name())"/><xsl:with-param name="node" select="."/></xsl:call-template>
+      </xsl:for-each>
     </f>
   </xsl:template>
 

@@ -15,7 +15,7 @@ public class EngineTests
     static string Rad(string deg, string e) => "<m:rad><m:deg>" + deg + "</m:deg><m:e>" + e + "</m:e></m:rad>";
     static string Sup(string e, string s) => "<m:sSup><m:e>" + e + "</m:e><m:sup>" + s + "</m:sup></m:sSup>";
     static string Sub(string e, string s) => "<m:sSub><m:e>" + e + "</m:e><m:sub>" + s + "</m:sub></m:sSub>";
-    static string Func(string name, string e) => "<m:func><m:fName><m:r><m:rPr><m:sty m:val=\"p\"/></m:rPr><m:t>" + name + "</m:t></m:r></m:fName><m:e>" + e + "</m:e></m:func>";
+    static string Func(string name, string e) => "<m:func><m:fName>" + (name.StartsWith("<") ? name : "<m:r><m:rPr><m:sty m:val=\"p\"/></m:rPr><m:t>" + name + "</m:t></m:r>") + "</m:fName><m:e>" + e + "</m:e></m:func>";
     static string Nary(string chr, string sub, string sup, string e) => "<m:nary><m:naryPr><m:chr m:val=\"" + chr + "\"/></m:naryPr><m:sub>" + sub + "</m:sub><m:sup>" + sup + "</m:sup><m:e>" + e + "</m:e></m:nary>";
     static string EqArr(params string[] rows) => "<m:eqArr>" + string.Concat(rows.Select(r => "<m:e>" + r + "</m:e>")) + "</m:eqArr>";
     // a letter as BuildXML names it (math italic)
@@ -76,14 +76,18 @@ public class EngineTests
             R("r=2") + Sup(R("3"), R("2")),
             R("s=") + Rad(R("3"), R("27")) + R("+") + Frac(R("1"), R("4")),
             R("t=") + Func("cos", R("0")) + R("+") + Func("ln", R("1")),
-            R("u=") + Nary("∑", R("i=1"), R("4"), R("i")) + R("+") + Nary("∏", R("j=1"), R("3"), R("j")));
-        Assert.Equal(6, x.Evaluate());
+            R("u=") + Nary("∑", R("i=1"), R("4"), R("i")) + R("+") + Nary("∏", R("j=1"), R("3"), R("j")),
+            R("v=") + Func(Sup(R("sin"), R("2")), R("0")) + R("+") + Func(Sup(R("cos"), R("2")), R("0")),
+            R("w=") + Func(Sub(R("log"), R("2")), R("8")));
+        Assert.Equal(8, x.Evaluate());
         Assert.Equal(10, V(x, I('p')));
         Assert.Equal(0, V(x, I('q')));
         Assert.Equal(18, V(x, I('r')));
         Assert.Equal(3.25, V(x, I('s')), 12);
         Assert.Equal(1, V(x, I('t')));
         Assert.Equal(16, V(x, I('u')));
+        Assert.Equal(1, V(x, I('v')), 12);   // the power of sin² applies to the result
+        Assert.Equal(3, V(x, I('w')), 12);   // the subscript of log₂ is its base
     }
 
     [Fact]
