@@ -1020,9 +1020,12 @@ namespace OMathCompXML
                             // The next sibling is read before the wrap is inserted, because
                             // inserting changes the siblings of mnode.
                             XmlNode args = mnode.NextSibling;
+                            // the function application U+2061 stands between the name and its argument
+                            XmlNode applied = args != null && args.InnerText.Trim() == "\u2061" ? args.NextSibling : null;
                             mnode.ParentNode.InsertBefore(functions, mnode);
                             functions.AppendChild(mnode);
                             functions.AppendChild(args);
+                            if (applied != null) functions.AppendChild(applied);
                         }
                     }
                     catch { }
