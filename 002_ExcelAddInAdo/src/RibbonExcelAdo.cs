@@ -626,8 +626,8 @@ namespace ExcelAddInAdo
                 item1.Label = idx.ToString();
                 comboBoxIndex.Items.Add(item1);
             }
-            // When Nx is 0 the list is empty and Items[0] throws.
-            comboBoxIndex.Text = comboBoxIndex.Items[0].Label;
+            // When Nx is 0 the list is empty and the box keeps "-".
+            if (comboBoxIndex.Items.Count > 0) comboBoxIndex.Text = comboBoxIndex.Items[0].Label;
         }
 
         private void buttonListPArts_Click(object sender, RibbonControlEventArgs e)

@@ -665,7 +665,7 @@ namespace PowerPointAddInAdo
                 item.Label = i.ToString();
                 comboBoxIndex.Items.Add(item);
             }
-            comboBoxIndex.Text = comboBoxIndex.Items[0].Label;
+            if (comboBoxIndex.Items.Count > 0) comboBoxIndex.Text = comboBoxIndex.Items[0].Label;
         }
 
         private void buttonReadTable_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)

@@ -323,6 +323,10 @@ public class ExcelTests
         Assert.True(C<RibbonGroup>("groupChart").Visible);
         Show("toggleButtonSketch");
         Assert.True(C<RibbonGroup>("groupSketch").Visible);
+        r.xe.Nx = 0;   // a freshly compiled part sweeps nothing: the No box stays "-"
+        Extra();
+        Assert.True(C<RibbonButton>("buttonLoadXML").Visible);
+        Assert.Equal("-", Box("comboBoxIndex").Text);
         r.xe.ErrLog = "log: unknown construct";
         string shown = null;
         Click("buttonAbout", edit: f => shown = ((AboutBoxAdoMath)f).textBoxDescription.Text);

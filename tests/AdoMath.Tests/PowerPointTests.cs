@@ -368,8 +368,10 @@ public class PowerPointTests : IDisposable
         Do(r.toggleButtonSketch.PerformClick);
         Do(r.toggleButtonParts.PerformClick);
         Assert.True(r.groupChart.Visible && r.groupPrint.Visible && r.groupSketch.Visible && r.groupParts.Visible);
+        r.xe.Nx = 0;   // a freshly compiled part sweeps nothing: the No box stays "-"
         Do(r.checkBoxExternal.PerformClick);
         Assert.True(r.buttonLoadXML.Visible && r.groupAnimate.Visible && r.comboBoxNo.Visible);
+        Assert.Equal("-", r.comboBoxIndex.Text);
         Do(r.toggleButtonChart.PerformClick);
         Assert.False(r.groupChart.Visible);
         r.xe.ErrLog = "remembered";
