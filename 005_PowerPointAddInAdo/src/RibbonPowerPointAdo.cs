@@ -392,6 +392,7 @@ namespace PowerPointAddInAdo
                 {
                     ResultChart.ChartData.BreakLink();
                 }
+                ResultChart.ChartData.Activate();
                 Excel.Workbook workbook =
                     (Excel.Workbook)ResultChart.ChartData.Workbook;
                 // Excel worksheet indices start at 1, so this is the first sheet.

@@ -9,6 +9,7 @@ using OMathCompXML;
 using PowerPointAddInAdo;
 using Xunit;
 using Core = Microsoft.Office.Core;
+using Excel = Microsoft.Office.Interop.Excel;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 /// <summary>
@@ -168,8 +169,10 @@ public class PowerPointTests : IDisposable
         Start();
         Slide(1);
         Do(r.toggleButtonChart.PerformClick);
-        Assert.Contains("Adding Series finished.", Do(r.buttonChart.PerformClick));
         var ch = Shape("Chart 1").Chart;
+        ch.ChartType = Core.XlChartType.xlLine;
+        Assert.Contains("Adding Series finished.", Do(r.buttonChart.PerformClick));
+        Assert.Equal(Core.XlChartType.xlXYScatterSmooth, ch.ChartType); // the result chart, not the sketch, becomes smooth xy
         Assert.Equal(1, ch.SeriesCollection().Count);
         var s = ch.SeriesCollection().Item(1);
         Assert.Equal(Y + "(" + X + ")", s.Name);
@@ -177,6 +180,10 @@ public class PowerPointTests : IDisposable
         Assert.Equal(new[] { 0, 0.75, 2.5, 5.25, 9.0 }, (double[])s.Values);
         Assert.Equal("PPT AdoMath: arg(" + T + ")", ch.ChartTitle.Text);
         Assert.Equal(1, V(X)); // the argument is restored
+        r.xe.xyAxis = true; // the grid goes into the chart's data sheet, x down column A
+        Do(r.buttonChart.PerformClick);
+        ch.ChartData.Activate();
+        Assert.Equal(0.25, ((Excel.Workbook)ch.ChartData.Workbook).Worksheets[1].Cells[3, 1].Value);
     }
 
     [Fact]

@@ -93,6 +93,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     /// <summary>
     /// The chart's data sheet. A chart linked to an outside workbook keeps IsLinked until BreakLink.
+    /// Its workbook can be had only once Activate has opened it.
     /// </summary>
     public class ChartData
     {
@@ -101,12 +102,14 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void BreakLink() { IsLinked = false; }
 
+        public void Activate() { if (workbook == null) workbook = Excel.Workbook.CreateEmbedded(); }
+
         /// <summary>The embedded data workbook (an Excel stand-in workbook with one sheet).</summary>
         public object Workbook
         {
             get
             {
-                if (workbook == null) workbook = Excel.Workbook.CreateEmbedded();
+                if (workbook == null) throw new System.Runtime.InteropServices.COMException("The chart data is not activated.");
                 return workbook;
             }
         }
