@@ -1230,7 +1230,7 @@ namespace OMathCompXML
             myData = System.Text.Encoding.UTF8.GetBytes(xmlFormula);
             crcValue = CRC32.GetCRC32(myData);
             crcNew = crcValue.ToString();
-            crcOld = xmlPar.Attributes.GetNamedItem("Eps").Value;
+            crcOld = blockNode.Attributes.GetNamedItem("Eps").Value;
             subElement.SetAttribute("Eps", crcNew);
             // The message box blocks until it is dismissed.
             MessageBox.Show(crcOld + " /sec/ " + crcNew);
@@ -1396,7 +1396,7 @@ namespace OMathCompXML
             string crcNew = crcValue.ToString();
             // The Parameters element must already carry an Eps attribute. Otherwise GetNamedItem
             // returns null, this line throws, and nothing in BuildXML catches it.
-            string crcOld = xmlPar.Attributes.GetNamedItem("Eps").Value;
+            string crcOld = blockNode.Attributes.GetNamedItem("Eps").Value;
             subElement.SetAttribute("Eps", crcNew);
             string x = AdoMathXML.InnerXml;
 

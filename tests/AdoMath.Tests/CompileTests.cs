@@ -79,12 +79,16 @@ public class CompileTests
     }
 
     [Fact]
-    public void CompileWord_MissingBookmarkOrEmptySectionWritesNothing()
+    public void CompileWord_MissingBookmarkOrEmptySectionWritesNoEquations()
     {
         string docx = Package("c.docx", null, "word/document.xml", Doc);
-        Assert.ThrowsAny<Exception>(() => new OMathComp { sectionName = "None" }.CompileWord(docx, dir, 1));
-        Assert.ThrowsAny<Exception>(() => new OMathComp().CompileWord(docx, dir, 3));
-        Assert.Empty(Directory.GetFiles(dir, "*AdoMath.xml"));
+        new OMathComp { sectionName = "None" }.CompileWord(docx, dir, 1);
+        new OMathComp().CompileWord(docx, dir, 3);
+        foreach (string f in new[] { "NoneAdoMath.xml", "Section3AdoMath.xml" })
+        {
+            Assert.Empty(Eqs(Load(Path.Combine(dir, f))));
+            Assert.Empty(Names(Load(Path.Combine(dir, f))));
+        }
     }
 
     [Fact]
