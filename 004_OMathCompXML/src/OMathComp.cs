@@ -1578,7 +1578,8 @@ namespace OMathCompXML
             // xmlRoot must be set before any call. New elements are created from OutXML, so
             // xmlRoot must belong to OutXML, or AppendChild rejects a node from another document.
             xmlPar = xmlRoot.SelectSingleNode("//Parameters");
-            string query = "Para[@Name='" + token + "']";
+            // concat holds each apostrophe of the name in a literal of its own.
+            string query = "Para[@Name=concat('" + token.Replace("'", "', \"'\", '") + "', '')]";
             XmlNodeList found = xmlPar.SelectNodes(query);
             double value = 0;
             if (found.Count > 0)
