@@ -651,9 +651,9 @@ namespace OMathCompXML
                 {
                     if (Double.TryParse(mtNode.Attributes["RangeText"].Value, out rangeNumber) || mtNode.Attributes["RangeText"].Value == ".")
                     {
-                        // PreviousSibling is null for a first child. The resulting exception is
-                        // caught, so that m_t is neither a collector nor removed.
-                        if (mtNode.ParentNode == mtNode.PreviousSibling.ParentNode)
+                        // The run goes on only right after the m_t before it (the collector, or
+                        // the text m_t that ended the last run); anything else starts a new run.
+                        if (mtNode.PreviousSibling == collectnode)
                         {
                             SeqNode++;
                             if (SeqNode == 1)
@@ -670,8 +670,8 @@ namespace OMathCompXML
                         }
                         else
                         {
-                            SeqNode = 0;
-                            collectnode = mtNode.PreviousSibling;
+                            SeqNode = 1;
+                            collectnode = mtNode;
                         }
                     }
                     else

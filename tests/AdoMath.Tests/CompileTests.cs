@@ -113,10 +113,10 @@ public class CompileTests
         Assert.Equal(new[] { y, "=", "1.5", x }, names);
         new OMathComp().CompileExcel(xlsx, dir, 1);
         Assert.DoesNotContain("1.5", Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
-        // a prime typed as ' is a name of its own
-        xlsx = Package("e2.xlsx", null, "xl/drawings/drawing1.xml", Drawing(Eq(R("z'=2"))));
+        // numbers of two equations stay apart; a prime typed as ' is a name of its own
+        xlsx = Package("e2.xlsx", null, "xl/drawings/drawing1.xml", Drawing(Eq(R("y="), R("2")), Eq(R("1"), R("0"), R("=z'"))));
         new OMathComp { Condense = true }.CompileExcel(xlsx, dir, 1);
-        Assert.Equal(new[] { z, "'", "=", "2" }, Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
+        Assert.Equal(new[] { y, "=", "2", "10", z, "'" }, Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
     }
 
     [Fact]
