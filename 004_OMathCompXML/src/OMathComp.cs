@@ -1707,6 +1707,7 @@ namespace OMathCompXML
                 }
                 else if (glyphNo == 32)
                 {
+                    fits = "";
                     isreal = false;
                 }
                 else if (glyphNo > 45 && glyphNo < 58)
@@ -1769,6 +1770,7 @@ namespace OMathCompXML
                 }
                 else if (glyphNo == 32)
                 {
+                    fits = "";
                     isreal = false;
                 }
                 else if (glyphNo > 45 && glyphNo < 58)

@@ -113,10 +113,10 @@ public class CompileTests
         Assert.Equal(new[] { y, "=", "1.5", x }, names);
         new OMathComp().CompileExcel(xlsx, dir, 1);
         Assert.DoesNotContain("1.5", Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
-        // numbers of two equations stay apart; a prime typed as ' is a name of its own
-        xlsx = Package("e2.xlsx", null, "xl/drawings/drawing1.xml", Drawing(Eq(R("y="), R("2")), Eq(R("1"), R("0"), R("=z'"))));
+        // numbers of two equations, or apart by a space, stay apart; a prime typed as ' is a name
+        xlsx = Package("e2.xlsx", null, "xl/drawings/drawing1.xml", Drawing(Eq(R("y="), R("2")), Eq(R("1"), R("0"), R("=z'+2 3"))));
         new OMathComp { Condense = true }.CompileExcel(xlsx, dir, 1);
-        Assert.Equal(new[] { y, "=", "2", "10", z, "'" }, Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
+        Assert.Equal(new[] { y, "=", "2", "10", z, "'", "+", "3" }, Names(Load(Path.Combine(dir, "drawing1AdoMath.xml"))));
     }
 
     [Fact]
