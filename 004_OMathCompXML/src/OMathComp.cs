@@ -1232,8 +1232,6 @@ namespace OMathCompXML
             crcNew = crcValue.ToString();
             crcOld = blockNode.Attributes.GetNamedItem("Eps").Value;
             subElement.SetAttribute("Eps", crcNew);
-            // The message box blocks until it is dismissed.
-            MessageBox.Show(crcOld + " /sec/ " + crcNew);
             string x = AdoMathXML.InnerXml;
 
             return Frames.Count;

@@ -139,20 +139,18 @@ public class CompileTests
     }
 
     [Fact]
-    public void CompileMathML_ShowsChecksum()
+    public void CompileMathML_WritesChecksum()
     {
         Directory.CreateDirectory(dir);
         // a function applied by U+2061 at the top level of math, and inside a three-child mrow
         string cos = "<mi>cos</mi><mo>&#x2061;</mo><mrow><mo>(</mo><mn>0</mn><mo>)</mo></mrow>";
         string mml = "<e><math><mi>y</mi><mo>=</mo><mn>2</mn><msub><mi>x</mi><mn>1</mn></msub></math>"
             + "<math><mi>g</mi><mo>=</mo>" + cos + "</math><math><mi>k</mi><mo>=</mo><mrow>" + cos + "</mrow></math></e>";
-        using (var answer = new DialogAnswer())
-        {
-            new OMathComp().CompileMathML(Path.Combine(dir, "m.docx"), mml, 1);
-            var d = Load(Path.Combine(dir, "OutAdoMath.xml"));
-            Assert.Equal(new[] { "y", "=", "2", "x", "1", "g", "(", "0", ")", "k", "x_1" }, Names(d));
-            Assert.Equal("0 /sec/ " + d.SelectSingleNode("//Parameters/@Eps").Value, answer.Texts.Single());
-        }
+        new OMathComp().CompileMathML(Path.Combine(dir, "m.docx"), mml, 1);
+        var d = Load(Path.Combine(dir, "OutAdoMath.xml"));
+        Assert.Equal(new[] { "y", "=", "2", "x", "1", "g", "(", "0", ")", "k", "x_1" }, Names(d));
+        var par = d.SelectSingleNode("//Parameters");
+        Assert.Equal(CRC32.GetCRC32(Encoding.UTF8.GetBytes(par.InnerText)).ToString(), par.Attributes["Eps"].Value);
         var e = new SellaRix.OMathExp();
         Assert.True(e.LoadFile(Path.Combine(dir, "OutAdoMath.xml")));
         Assert.Equal(3, e.Evaluate());
