@@ -89,9 +89,9 @@ namespace OMathCompXML
                     foreach (System.IO.Compression.ZipArchiveEntry entry in archive.Entries)
                     {
                         string fileName = entry.Name;
-                        string entryName = "slide" + Sec.ToString();
-                        // Sec 0 selects every slide. Since the name is matched by prefix, Sec 3
-                        // also selects slide30.xml to slide39.xml.
+                        string entryName = "slide" + Sec.ToString() + ".";
+                        // Sec 0 selects every slide. The name is matched by prefix, and the "."
+                        // keeps slide30.xml to slide39.xml out of Sec 3.
                         if (Sec == 0) entryName = "slide";
                         // The .xml test keeps out slide1.xml.rels under slides/_rels.
                         if (entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
@@ -192,7 +192,7 @@ namespace OMathCompXML
                     foreach (System.IO.Compression.ZipArchiveEntry entry in archive.Entries)
                     {
                         string fileName = entry.Name;
-                        string entryName = "drawing" + Sec.ToString();
+                        string entryName = "drawing" + Sec.ToString() + ".";
                         if (Sec == 0) entryName = "drawing";
                         if (entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                         {
@@ -263,7 +263,7 @@ namespace OMathCompXML
                         string fileName = entry.Name;
                         // Sec selects drawingN in a drawings folder, while partName uses "Sheet"
                         // with the same number.
-                        string entryName = "drawing" + Sec.ToString();
+                        string entryName = "drawing" + Sec.ToString() + ".";
                         if (Sec == 0) entryName = "drawing";
                         if (entry.FullName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                         {

@@ -94,7 +94,7 @@ public class CompileTests
     [Fact]
     public void CompilePPT_SubscriptGivesName()
     {
-        string pptx = Package("d.pptx", "CustomPartID_Slide1", "ppt/slides/slide1.xml", Drawing(Eq(Sub("x", "1"), R("=3y"))), "ppt/slideLayouts/slideLayout1.xml", Drawing(Eq(R("q=1"))));
+        string pptx = Package("d.pptx", "CustomPartID_Slide1", "ppt/slides/slide1.xml", Drawing(Eq(Sub("x", "1"), R("=3y"))), "ppt/slideLayouts/slideLayout1.xml", Drawing(Eq(R("q=1"))), "ppt/slides/slide10.xml", Drawing(Eq(R("q=2"))));
         var comp = new OMathComp();
         comp.CompilePPT(pptx, dir, 1);
         var d = Load(Path.Combine(dir, "slide1AdoMath.xml"));
@@ -102,6 +102,8 @@ public class CompileTests
         Assert.Equal("Yes", para.GetAttribute("Calc"));
         Assert.Equal("17", d.SelectSingleNode("//f[@RangeText='" + x + "_1']/@Type").Value);
         Assert.Equal("customXml/itemProps1.xml", comp.itemName);
+        using (var zip = ZipFile.OpenRead(pptx)) // slide 1's part holds slide 1, not slide 10
+        using (var r = new StreamReader(zip.GetEntry("customXml/item1.xml").Open())) Assert.Equal(d.OuterXml, r.ReadToEnd());
     }
 
     [Fact]
