@@ -364,9 +364,12 @@ namespace ExcelAddInAdo
                 {
                     if (ResultChart.HasTitle)
                         ResultChart.ChartTitle.Text = "AdoMath:" + xe.ArgName + "(" + xe.xName + "," + xe.yName + ")";
-                    Excel_Interop.Worksheet aWSnew = aWB.Worksheets.Add();
+                    Excel_Interop.Worksheet aWSnew;
+                    // The sheet of an earlier click is filled again; only the first click adds one.
+                    try { aWSnew = aWB.Worksheets[aWS.Name + "XY"]; }
+                    catch { aWSnew = aWB.Worksheets.Add(); }
                     aWSnew.Application.ScreenUpdating = false;
-                    // These switches act on the whole Excel application, not just the new sheet,
+                    // These switches act on the whole Excel application, not just the data sheet,
                     // and keep the fill from redrawing or recalculating per cell.
                     aWSnew.Application.Calculation = Excel_Interop.XlCalculation.xlCalculationManual;
                     aWSnew.Application.DisplayStatusBar = false;
@@ -386,14 +389,17 @@ namespace ExcelAddInAdo
                             aSerc.Item(aSerc.Count).Delete();
                         }
                     }
-                    // The new sheet is named after the current one plus "XY"; Excel rejects a
-                    // sheet name already in use.
+                    // The sheet is named after the current one plus "XY"; Excel rejects a sheet
+                    // name already in use, so a second sheet of that name is never added.
                     aWSnew.Name = aWS.Name + "XY";
                     xo.FillChartXY(aWSnew, Log, Cum, xe );
                     aWSnew.Activate();
-                    // Screen updating comes back before the chart is rebound, so the new source
-                    // shows.
+                    // Screen updating, calculation, the status bar and events come back before
+                    // the chart is rebound, so the new source shows.
                     aWSnew.Application.ScreenUpdating = true;
+                    aWSnew.Application.Calculation = Excel_Interop.XlCalculation.xlCalculationAutomatic;
+                    aWSnew.Application.DisplayStatusBar = true;
+                    aWSnew.Application.EnableEvents = true;
                     // The source is the Nx by Ny block starting at B2; Nx = 10 and Ny = 3 gives
                     // B2:D11.
                     ResultChart.SetSourceData(aWSnew.Range[aWSnew.Cells[2, 2], aWSnew.Cells[xe.Nx+1, xe.Ny+1]]);

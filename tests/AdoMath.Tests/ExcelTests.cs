@@ -196,6 +196,13 @@ public class ExcelTests
         Assert.Equal(new double[] { 0, 1, 2, 3, 4 }, (double[])sc.Item(1).XValues);
         Assert.Equal(new double[] { 3, 5, 7, 9, 11 }, (double[])sc.Item(1).Values);
         Assert.Equal(1, V(X));   // the argument is restored
+        // xyAxis: the grid goes into the sheet Sheet1XY, filled again by a second click; Excel's state comes back
+        r.xe.xyAxis = true; r.xe.ArgName = Y; r.xe.yName = B; r.xe.Y1 = 1; r.xe.Y2 = 2; r.xe.Ny = 2;
+        Click("buttonChart");
+        Click("buttonChart");
+        Assert.Equal(new[] { "Sheet1XY", "Sheet1", "Sheet2" }, book.Worksheets.Cast<Excel.Worksheet>().Select(s => s.Name));
+        Assert.Equal(Excel.XlCalculation.xlCalculationAutomatic, app.Calculation);
+        Assert.True(app.EnableEvents && app.DisplayStatusBar && app.ScreenUpdating);
     }
 
     [Fact]
