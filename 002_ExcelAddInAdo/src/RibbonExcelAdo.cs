@@ -259,9 +259,8 @@ namespace ExcelAddInAdo
                         RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
                         item1.Label = aa.Name;
                         comboBoxChartName.Items.Add(item1);
-                        // ResultChart ends as the last chart shape found, not necessarily the one
-                        // named by the first list entry.
-                        ResultChart = (Excel_Interop.Chart)aa.Chart;
+                        // ResultChart is the first chart shape found, the one the list shows.
+                        if (comboBoxChartName.Items.Count == 1) ResultChart = (Excel_Interop.Chart)aa.Chart;
                     }
                 }
                 // Items[0] throws when the sheet has no chart, which lands in the catch below.
@@ -288,7 +287,7 @@ namespace ExcelAddInAdo
                         RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
                         item1.Label = aa.Name;
                         comboBoxSketchName.Items.Add(item1);
-                        ResultSketch = (Excel_Interop.Chart)aa.Chart;
+                        if (comboBoxSketchName.Items.Count == 1) ResultSketch = (Excel_Interop.Chart)aa.Chart;
                     }
                 }
                 comboBoxSketchName.Text = comboBoxSketchName.Items[0].Label;  // take first from list
@@ -310,8 +309,8 @@ namespace ExcelAddInAdo
                     RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
                     item1.Label = aa.Name;
                     comboBoxList.Items.Add(item1);
-                    // ResultTable likewise ends as the last list object on the sheet.
-                    ResultTable = aa;
+                    // ResultTable likewise is the first list object on the sheet.
+                    if (comboBoxList.Items.Count == 1) ResultTable = aa;
                 }
                 comboBoxList.Text = comboBoxList.Items[0].Label;  // take first from list
             }

@@ -114,6 +114,11 @@ public class ExcelTests
         Assert.Equal(new[] { "CustomPartID_Sheet1: " + Id1, "CustomPartID_Sheet2: " + Id2 }, Labels(Box("comboBoxParts")));
         Assert.Contains(Y, Labels(Box("comboBoxPar")));
         Assert.Equal(5, V(Y));
+        Assert.Same(Shape("Chart 1").Chart, r.ResultChart);   // the chart the box shows, not the last one
+        Sheet1.ListObjects.Add(Excel.XlListObjectSourceType.xlSrcRange, Sheet1.Range["H2:I3"]);
+        Box("comboBoxSection").SelectItemByUser(1);
+        Box("comboBoxSection").SelectItemByUser(0);
+        Assert.Same(Sheet1.ListObjects["Params"], r.ResultTable);
     }
 
     [Fact]
