@@ -646,8 +646,8 @@ namespace ExcelAddInAdo
             comboBoxPar.Items.Clear();   // clear list first
             comboBoxPar.Text = "-";  // clear dummy
 
-            // Parameters are fetched by PID 1..n; entries with PID 0 are left out. With n of 0 the
-            // box keeps "-".
+            // Parameters are fetched by PID 1..n; entries with PID 0 are left out. With no entry
+            // listed the box keeps "-".
             for (int i = 0; i < n; i++)
             {
                 xe.GetParameterByPID(i + 1);
@@ -664,8 +664,8 @@ namespace ExcelAddInAdo
                 {
                     MessageBox.Show("faled to Add:");
                 }
-                comboBoxPar.Text = comboBoxPar.Items[0].Label;
             }
+            if (comboBoxPar.Items.Count > 0) comboBoxPar.Text = comboBoxPar.Items[0].Label;
             return n;
         }
 
