@@ -768,7 +768,7 @@ namespace ExcelAddInAdo
                     editBoxVal.Enabled = true;
 
                 if (xe.currPar.Name == xe.ArgName)
-                    groupAnimate.Visible = false;
+                    groupAnimate.Visible = true;
                 else
                     groupAnimate.Visible = false;
 
