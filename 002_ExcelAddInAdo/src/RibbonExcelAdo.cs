@@ -238,10 +238,12 @@ namespace ExcelAddInAdo
         }
         private void comboBoxSection_TextChanged(object sender, RibbonControlEventArgs e)
         {
+            // Text that is no sheet number changes nothing: the chosen sheet stays.
+            int typed;
+            if (!int.TryParse(comboBoxSection.Text, out typed)) return;
             // xe is reset first and reloaded from the selected sheet at the end of this handler.
             xe.Init();
-            // The text is a 1-based sheet index, as filled in by buttonReset_Click; unparsable
-            // text gives 0.
+            // The text is a 1-based sheet index, as filled in by buttonReset_Click.
             int.TryParse(comboBoxSection.Text, out Sec);
             aWS = aWB.Worksheets[Sec];  // jump to worksheet
             aWS.Activate();
