@@ -964,7 +964,7 @@ namespace ExcelAddInAdo
             }
 
 
-            // Any failure from parsing through drawing is dropped without a message.
+            // Any failure from parsing through drawing is shown in a message.
             try
             {
                 // Unparsable text leaves idx at 0, which applies the first sample.
@@ -993,6 +993,7 @@ namespace ExcelAddInAdo
             }
             catch
             {
+                MessageBox.Show("Index failed: " + comboBoxIndex.Text);
             }
         }
 
