@@ -567,9 +567,8 @@ namespace ExcelAddInAdo
                         // Shapes with empty names are not listed.
                         if (xx.Name.Length > 0)
                         {
-                            // Progress goes to the window caption, which keeps the last shape name
-                            // afterwards.
-                            aWB.Application.Caption = "Sketch Shape:" + xx.Name;
+                            // Progress goes to the status bar, as in the sheet's lists.
+                            aWB.Application.StatusBar = "Sketch Shape:" + xx.Name;
                             RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
                             item1.Label = xx.Name;
                             comboBoxShapeName.Items.Add(item1);
