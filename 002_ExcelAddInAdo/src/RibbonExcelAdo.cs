@@ -121,6 +121,7 @@ namespace ExcelAddInAdo
             // Only file names containing "AdoMath" and ending in .xml are offered.
             xmlFile_dlg.Filter = "AdoMath Compiled OMath - XML | *AdoMath*.xml";
 
+            using (xmlFile_dlg)
             if (xmlFile_dlg.ShowDialog() == DialogResult.OK)
             {
                 if( checkBoxKeep.Checked )
@@ -524,7 +525,7 @@ namespace ExcelAddInAdo
         {
             AboutBoxAdoMath abmx = new AboutBoxAdoMath();
             abmx.textBoxDescription.Text += xe.ErrLog;
-            abmx.ShowDialog();
+            using (abmx) abmx.ShowDialog();
             // Replaced after the dialog closes, so each log text is shown once.
             xe.ErrLog = "Cleared:";
         }
