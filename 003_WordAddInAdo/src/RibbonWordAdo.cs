@@ -1184,14 +1184,21 @@ namespace WordAddInAdo
 
                         ResultShape = sh;
                         sh.Select();
-                        int k = 1;
+                        int k = 1, p = 0;
                         Int32.TryParse(editBoxZOrder.Text, out k);
                         // The shape is moved one step at a time until its z-order position equals
-                        // the entered number.
-                        while (sh.ZOrderPosition < k)
+                        // the entered number, or until a step no longer moves it (front or back).
+                        while (sh.ZOrderPosition < k && sh.ZOrderPosition != p)
+                        {
+                            p = sh.ZOrderPosition;
                             sh.ZOrder(MsoZOrderCmd.msoBringForward);
-                        while (sh.ZOrderPosition > k)
+                        }
+                        p = 0;
+                        while (sh.ZOrderPosition > k && sh.ZOrderPosition != p)
+                        {
+                            p = sh.ZOrderPosition;
                             sh.ZOrder(MsoZOrderCmd.msoSendBackward);
+                        }
                     }
                 }
             }

@@ -233,6 +233,8 @@ public class WordTests
         Pick("comboBoxShapeName", "Line");
         Assert.Equal("POINT1=Dot", C<RibbonEditBox>("editBoxAltText").Text);
         C<RibbonEditBox>("editBoxAltText").SetTextByUser("POINT2=Dot");
+        using (new DialogAnswer()) C<RibbonEditBox>("editBoxZOrder").SetTextByUser("5");   // past the front: the move ends
+        using (new DialogAnswer()) C<RibbonEditBox>("editBoxZOrder").SetTextByUser("x");   // no number: the move ends
         using (new DialogAnswer()) C<RibbonEditBox>("editBoxZOrder").SetTextByUser("1");
         C<RibbonEditBox>("editBoxShapeName").SetTextByUser("Line B");
         Assert.Equal(new[] { "Line B", "Dot" }, sketch.Shapes.Cast<Word.Shape>().Select(s => s.Name).ToArray());
