@@ -1001,12 +1001,12 @@ namespace WordAddInAdo
         }
 
         /// <summary>
-        /// Typing in the Copy box overwrites BookName. BookName is the prefix that the parts,
-        /// dialog and export handlers hand to xe.
+        /// Typing in the Copy box sets BookNameCopy, the copy source's prefix. BookName, the prefix
+        /// that the parts, dialog and export handlers hand to xe, stays as it is.
         /// </summary>
         private void editBoxNameCopy_TextChanged(object sender, RibbonControlEventArgs e)
         {
-            BookName = editBoxNameCopy.Text;
+            BookNameCopy = editBoxNameCopy.Text;
         }
 
         private void button1_Click(object sender, RibbonControlEventArgs e)

@@ -278,6 +278,9 @@ public class WordTests
     [Fact]
     public void CopyParsTakesTheValuesOfThePreviousSection()
     {
+        C<RibbonEditBox>("editBoxNameCopy").SetTextByUser("Calc");   // the copy source's prefix
+        Click("buttonLoadParts");
+        Assert.Equal(5, V(Y));   // the section's own part is still the working one
         Pick("comboBoxSection", "2");
         Assert.Equal(0, V(W));
         Click("buttonCopyPars");
