@@ -954,11 +954,11 @@ namespace WordAddInAdo
     private void buttonSaveXML_Click(object sender, RibbonControlEventArgs e)
         {
             string s = aDoc.FullName;
-            // The file name is built from the full name cut at its first dot, plus the section.
-            // For example, C:\m\calc.docx with Sec 2 gives C:\m\calc_Sec2.xml.
-            string fp = aDoc.Path + aDoc.Name + "_Sec" + this.Sec.ToString() + ".xml";
-            // This fallback is used only when the full name has no dot past its first character.
-            int j = s.IndexOf("."); if (j > 0)
+            // The file name is built from the full name cut at the first dot of the document's
+            // name, plus the section. For example, C:\m\calc.docx with Sec 2 gives C:\m\calc_Sec2.xml.
+            string fp = Path.Combine(aDoc.Path, aDoc.Name + "_Sec" + this.Sec.ToString() + ".xml");
+            // This fallback is used only when the document's name has no dot.
+            int j = s.IndexOf(".", s.Length - aDoc.Name.Length); if (j > 0)
                fp = s.Substring(0,j) + "_Sec" + Sec.ToString() + ".xml";
             xe.SaveFile(fp);
         }

@@ -273,6 +273,10 @@ public class WordTests
         Click("buttonLoadXML", adoMath);
         Assert.Equal(1, V(X));
         Assert.Equal(5, V(Y));
+        Directory.CreateDirectory(Path.Combine(dir, "v1.2"));
+        doc.SaveAs(Path.Combine(dir, "v1.2", "Doc.xml"));   // a folder whose name has a dot
+        Click("buttonSaveXML");
+        Assert.True(File.Exists(Path.Combine(dir, "v1.2", "Doc_Sec1.xml")));
     }
 
     [Fact]
