@@ -152,6 +152,7 @@ namespace WordAddInAdo
 
                 if (ResultChart.ChartData.IsLinked)
                     ResultChart.ChartData.BreakLink();
+                ResultChart.ChartData.Activate();
                 Excel.Workbook exBook = ResultChart.ChartData.Workbook;
                 Excel.Worksheet exSheet = (Excel.Worksheet)exBook.Worksheets[1];
                 dynamic sc = ResultChart.SeriesCollection();
