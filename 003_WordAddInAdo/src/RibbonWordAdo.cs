@@ -526,8 +526,8 @@ namespace WordAddInAdo
                     }
                 }
                 catch { MessageBox.Show("faled to Add:"); }
-                // After each pass, the box text is reset to the first listed name.
-                comboBoxPar.Text = comboBoxPar.Items[0].Label;
+                // After each pass, the box text is reset to the first listed name, once there is one.
+                if (comboBoxPar.Items.Count > 0) comboBoxPar.Text = comboBoxPar.Items[0].Label;
             }
             return r;
         }
@@ -568,7 +568,7 @@ namespace WordAddInAdo
                     }
                     catch { MessageBox.Show("faled to Add:" + j.ToString()); }
                 }
-                comboBoxPar.Text = comboBoxPar.Items[0].Label;
+                if (comboBoxPar.Items.Count > 0) comboBoxPar.Text = comboBoxPar.Items[0].Label;
             }
             return r;
         }

@@ -258,6 +258,11 @@ public class WordTests
         string part = again.CustomXMLParts.SelectByID(id).XML;
         again.CustomXMLParts.SelectByID(id).LoadXML(part.Replace(">5<", ">6<"));   // a value changed behind the CRC
         using (var a = new DialogAnswer()) { new OMathOffice().LoadPartWord(1, x); Assert.Equal(new[] { id + " Corrupted." }, a.Texts); }
+        using (new DialogAnswer { Edit = f => f.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+            .First(w => (string)w.Cells["PID"].Value == "1").Cells["PID"].Value = "9" })
+            C<RibbonGroup>("groupParams").PerformDialogLauncherClick();   // the user numbers the first parameter last
+        Click("buttonSaveParts");
+        Assert.Contains("XML Loaded", Click("buttonLoadParts").Texts);   // no parameter has PID 1
     }
 
     [Fact]
