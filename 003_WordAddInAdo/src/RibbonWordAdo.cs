@@ -332,7 +332,7 @@ namespace WordAddInAdo
             // The shown separator is the one that double.TryParse in this class expects. Both the
             // table reader and the Set button parse with the current culture.
             System.Globalization.CultureInfo mCurrentCulture = Thread.CurrentThread.CurrentCulture;
-            string DecimalSeperator = mCurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+            string DecimalSeperator = mCurrentCulture.NumberFormat.NumberDecimalSeparator;
             MessageBox.Show("CurrentCulture: " + mCurrentCulture.Name
                                  + " decimal:" + DecimalSeperator);
             xe.Evaluate();
