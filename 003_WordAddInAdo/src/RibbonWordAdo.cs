@@ -558,7 +558,7 @@ namespace WordAddInAdo
             }
             for (int j = 1; j <= npid; j++)
             {
-                if (names[j] != "")
+                if (!string.IsNullOrEmpty(names[j]))
                 {
                     try
                     {
