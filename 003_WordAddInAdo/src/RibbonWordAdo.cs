@@ -1029,7 +1029,7 @@ namespace WordAddInAdo
             }
             try
             {
-                var app = ((Microsoft.Office.Interop.Excel.Application)Marshal.GetActiveObject("EXCEL"));
+                var app = ((Microsoft.Office.Interop.Excel.Application)Marshal.GetActiveObject("Excel.Application"));
                 app.Visible = true;
                 MessageBox.Show(app.ActiveWorkbook.Name);
             }
