@@ -196,6 +196,9 @@ public class WordTests
         Assert.Equal(new double[] { 0, 1, 2, 3, 4 }, (double[])sc[1].XValues);
         Assert.Equal(new double[] { 3, 5, 7, 9, 11 }, (double[])sc[1].Values);
         Assert.Equal(1, V(X));   // the argument is restored
+        r.xe.xyAxis = true;   // the grid goes through the chart's data workbook, opened anew each click
+        Assert.Contains("fill Chart XY finished", Click("buttonChart").Texts);
+        Assert.Contains("fill Chart XY finished", Click("buttonChart").Texts);
     }
 
     [Fact]

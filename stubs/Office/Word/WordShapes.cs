@@ -178,7 +178,7 @@ namespace Microsoft.Office.Interop.Word
         public string Text { get; set; } = "";
     }
 
-    /// <summary>The chart's data workbook (an Excel stand-in workbook, made on first use).</summary>
+    /// <summary>The chart's data workbook (an Excel stand-in workbook, made when Activate opens it).</summary>
     public class ChartData
     {
         private Excel.Workbook workbook;
@@ -187,13 +187,14 @@ namespace Microsoft.Office.Interop.Word
 
         public void BreakLink() { IsLinked = false; }
 
-        public void Activate() { }
+        /// <summary>Opens the data workbook; once its Excel has quit, Workbook needs Activate again.</summary>
+        public void Activate() { if (workbook == null || workbook.Application.HasQuit) workbook = Excel.Workbook.CreateEmbedded(); }
 
         public dynamic Workbook
         {
             get
             {
-                if (workbook == null || workbook.Application.HasQuit) workbook = Excel.Workbook.CreateEmbedded();
+                if (workbook == null || workbook.Application.HasQuit) throw new System.Runtime.InteropServices.COMException("The chart data is not activated.");
                 return workbook;
             }
         }
