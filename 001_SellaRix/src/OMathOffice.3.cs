@@ -189,12 +189,21 @@ namespace SellaRix
                             t.DataBodyRange.Cells[1, icol] = x.currPar.Name;  // Reihe 1 Name
                             if (x.SubPrefix)
                             {
-
-                                Word.Range rain = t.DataBodyRange.Cells[1, icol];
+                                // An Excel cell cannot hold a Word equation: as in PrintParsExcel the
+                                // name cell is cleared and covered by a text box, and the name is
+                                // built up in the first paragraph of x.aDoc and pasted into it.
+                                Excel.Range rCell = t.DataBodyRange.Cells[1, icol];
+                                rCell.Clear();
+                                Excel.Shape h1 = ((Excel.Worksheet)t.Parent).Shapes.AddTextbox(Core.MsoTextOrientation.msoTextOrientationHorizontal, rCell.Left, rCell.Top, rCell.Width, rCell.Height);
+                                h1.Name = x.currPar.Name;
+                                Word.Range rain = x.aDoc.Paragraphs.First.Range;
+                                rain.Text = x.currPar.Name;
                                 rain.Select();                             // activate
                                 rain = rain.OMaths.Add(rain);
                                 Word.OMath omx = rain.OMaths[1];
                                 omx.BuildUp();
+                                omx.Range.Copy();
+                                h1.TextFrame2.TextRange.Paste();
                             }
                             if (x.Bookmarks)
                                 t.DataBodyRange.Cells[2, icol] = x.currPar.BookName; // Reihe 1 Bookmark

@@ -183,6 +183,12 @@ public class ExcelTests
         Click("buttonClearTable");
         Assert.Equal(1, t.ListRows.Count);
         Assert.Equal(3, t.ListColumns.Count);
+        // transposed, the names built up as equations in a Word document and laid over their cells
+        File.WriteAllText(Path.Combine(dir, "w.xml"), "<Document><Section><Paragraph>?</Paragraph></Section></Document>");
+        r.xe.aDoc = new Microsoft.Office.Interop.Word.Application().Documents.Open(Path.Combine(dir, "w.xml"));
+        r.xe.Trans = r.xe.SubPrefix = true;
+        Assert.DoesNotContain("table aborted", Click("buttonPrintTable").Texts);
+        Assert.StartsWith(Y, Shape(Y).TextFrame2.TextRange.Text);
     }
 
     [Fact]
