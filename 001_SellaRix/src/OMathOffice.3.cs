@@ -610,7 +610,7 @@ namespace SellaRix
                         {
                             Excel.ListObject lo = eSheet.ListObjects[1];
                             MessageBox.Show("to do Resizing: " + lo.Name);
-                            lo.Resize(eSheet.Range[eSheet.Cells[2, 1], eSheet.Cells[x.Nx + 2, x.Ny + 2]]);
+                            lo.Resize(eSheet.Range[eSheet.Cells[1, 1], eSheet.Cells[x.Nx + 1, x.Ny + 1]]);
                         }
                     }
 

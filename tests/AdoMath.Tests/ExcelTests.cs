@@ -364,6 +364,6 @@ public class ExcelTests
         using (new DialogAnswer()) xo.FillChartXY(Sheet1, false, false, x);
         Assert.Equal(new object[] { 1.0, 2.0 }, new[] { Sheet1.Cells[1, 2].Value, Sheet1.Cells[1, 3].Value });
         Assert.Equal(new object[] { 1.0, 3.0, 4.0 }, new[] { Sheet1.Cells[3, 1].Value, Sheet1.Cells[3, 2].Value, Sheet1.Cells[3, 3].Value });
-        Assert.Equal("A2:D5", Sheet1.ListObjects[1].Range.Address);
+        Assert.Equal("A1:C4", Sheet1.ListObjects[1].Range.Address);   // the header row and the grid
     }
 }
