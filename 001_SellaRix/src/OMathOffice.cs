@@ -45,7 +45,7 @@ namespace SellaRix {
          // give the items in the order 1, 3.
          for (int i = 1; i <= maxPID; i++)
          {
-            if (astr[i] != "")
+            if (!string.IsNullOrEmpty(astr[i]))
                cb.AddItem(astr[i]);
          }
          return x.NPar;

@@ -150,5 +150,13 @@ public class EngineTests
             g.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name"].Value == I('a')).Cells["Value"].Value = "10"; } })
             Assert.True(x.DisplayPars());
         Assert.Equal(11, V(x, I('c')));
+        // the parameter list skips a PID that is not listed
+        ((System.Xml.XmlElement)x.xmlDoc.SelectSingleNode("//Para[@PID='1']")).SetAttribute("Assign", "No");
+        var list = new ListItems();
+        new OMathOffice().DisplaParsList(list, x);
+        Assert.Equal(new[] { I('c') }, list);
     }
+
+    /// <summary>A list control as DisplaParsList fills it: Clear and AddItem.</summary>
+    public class ListItems : System.Collections.Generic.List<string> { public void AddItem(string s) => Add(s); }
 }
