@@ -46,9 +46,9 @@ namespace SellaRix {
                                     break;
                                 case "LEFT"     : a.Left = i*e;
                                     break;
-                                case "HCENTER"  : a.Left = (i - f*a.Width/144.0f)*e;
+                                case "HCENTER"  : a.Left = (i - a.Width/2.0f)*e;
                                     break;
-                                case "VCENTER"  : a.Top  = (j - f*a.Height/144.0f)*e;
+                                case "VCENTER"  : a.Top  = (j - a.Height/2.0f)*e;
                                     break;
                                 case "TOP"      : a.Top  = j*e;
                                     break;
@@ -70,7 +70,7 @@ namespace SellaRix {
                                                   r = a.Adjustments[2];
                                                   a.Adjustments[1] = 0.0f;
                                                   a.Adjustments[2] = 360.0f;
-                                                  a.Left = (i - f*a.Width/144.0f)*e;
+                                                  a.Left = (i - a.Width/2.0f)*e;
                                                   a.Adjustments[1] = p;
                                                   a.Adjustments[2] = r;
                                     break;
@@ -78,7 +78,7 @@ namespace SellaRix {
                                                   r = a.Adjustments[2];
                                                   a.Adjustments[1] = 0.0f;
                                                   a.Adjustments[2] = 360.0f;
-                                                  a.Top  = (j - f*a.Height/144.0f)*e;
+                                                  a.Top  = (j - a.Height/2.0f)*e;
                                                   a.Adjustments[1] = p;
                                                   a.Adjustments[2] = r;
                                     break;

@@ -84,11 +84,11 @@ namespace SellaRix
                                 break;
                             //-----------------
                             case "HCENTER":
-                                sh.Left = (a * dpu / 20) - (sh.Width / 40);
+                                sh.Left = (a * dpu / 20) - (sh.Width / 2);
                                 break;
                             //------------------
                             case "VCENTER":
-                                sh.Top = (b * dpu / 20) - (sh.Height / 40);
+                                sh.Top = (b * dpu / 20) - (sh.Height / 2);
                                 break;
                             //------------------
                             case "TOP":
@@ -132,7 +132,7 @@ namespace SellaRix
                                 e = sh.Adjustments[2];
                                 sh.Adjustments[1] = 0;
                                 sh.Adjustments[2] = 360;
-                                sh.Left = (a * dpu / 20) - (sh.Width / 40);         // по X 
+                                sh.Left = (a * dpu / 20) - (sh.Width / 2);         // по X 
                                 sh.Adjustments[1] = c;
                                 sh.Adjustments[2] = e;
                                 break;
@@ -144,7 +144,7 @@ namespace SellaRix
                                 e = sh.Adjustments[2];
                                 sh.Adjustments[1] = 0;
                                 sh.Adjustments[2] = 360;
-                                sh.Top = (b * dpu / 20) - (sh.Height / 40);           // по y - сверху 
+                                sh.Top = (b * dpu / 20) - (sh.Height / 2);           // по y - сверху 
                                 sh.Adjustments[1] = c;
                                 sh.Adjustments[2] = e;
                                 break;

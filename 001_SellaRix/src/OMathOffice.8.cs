@@ -87,16 +87,16 @@ namespace SellaRix
                                 if (x.Prompt) MessageBox.Show("Set:" + (string)x.currPar.Name + "=" + x.currPar.Val.ToString());
                                 break;
                             case "HCENTER":
-                                // With dpu 72 the added term is Width/2, so Left 100 and Width 44
-                                // give a = 122/72.
-                                a = (float)((sh.Left + sh.Width * dpu / 144) / dpu);
+                                // The added term is half the width in points, so Left 100 and
+                                // Width 44 give a = 122/dpu.
+                                a = (float)((sh.Left + sh.Width / 2) / dpu);
                                 c = (a - x.X0) * x.ScaleM;
                                 x.currPar.Val = c;
                                 x.SetParameterByIndex(I);
                                 if (x.Prompt) MessageBox.Show("Set:" + (string)x.currPar.Name + "=" + x.currPar.Val.ToString());
                                 break;
                             case "VCENTER":
-                                b = (float)((sh.Top + sh.Height * dpu / 144) / dpu);
+                                b = (float)((sh.Top + sh.Height / 2) / dpu);
                                 // Y0 - b flips the axis because Top grows downward: Top 144, dpu
                                 // 72, Y0 5, ScaleM 1 gives 3.
                                 c = (x.Y0 - b) * x.ScaleM;

@@ -87,16 +87,16 @@ namespace SellaRix
                                 if (x.Prompt) MessageBox.Show("Set:" + x.currPar.Name + "=" + x.currPar.Val.ToString());
                                 break;
                             case "HCENTER":
-                                // Left/dpu plus Width/144. For example, Left=144, Width=72 and
-                                // dpu=72 give (144 + 36)/72 = 2.5.
-                                vala = (sh.Left + sh.Width * dpu / 144) / dpu;
+                                // Left plus half the width, over dpu. For example, Left=144,
+                                // Width=72 and dpu=72 give (144 + 36)/72 = 2.5.
+                                vala = (sh.Left + sh.Width / 2) / dpu;
                                 valraw = (vala - x.X0) * x.ScaleM;
                                 x.currPar.Val = valraw;
                                 x.SetParameterByIndex(i);
                                 if (x.Prompt) MessageBox.Show("Set:" + x.currPar.Name + "=" + x.currPar.Val.ToString());
                                 break;
                             case "VCENTER":
-                                val = (sh.Top + sh.Height * dpu / 144) / dpu;
+                                val = (sh.Top + sh.Height / 2) / dpu;
                                 // Page Top grows downward, so the offset is taken from Y0 to make
                                 // larger values point up.
                                 valraw = (x.Y0 - val) * x.ScaleM;

@@ -214,6 +214,15 @@ public class WordTests
         Click("buttonReadChart");
         Assert.Equal(2, V(X));
         Assert.Equal(7, V(Y));
+        // HCENTER and VCENTER put an item's centre on the point (BoxB is 100 points square) and read it from there
+        Canvas("BoxB").AlternativeText = "HCENTER=" + B + "|VCENTER=" + B;
+        Click("buttonApplyCart");
+        Assert.Equal(3 * 3.6f - 50, Canvas("BoxB").Left, 3);
+        Assert.Equal(-3 * 3.6f - 50, Canvas("BoxB").Top, 3);
+        Click("buttonReadChart");
+        Assert.Equal(3, V(B), 4);
+        r.xo.ShapeRead20(r.xe, Canvas("BoxB"), 3.6f);
+        Assert.Equal(3, V(B), 4);
     }
 
     [Fact]
