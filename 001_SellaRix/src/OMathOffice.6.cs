@@ -155,7 +155,7 @@ namespace SellaRix
                                 sh.Adjustments[1] = 0;
                                 sh.Adjustments[2] = 360;
                                 f = (float)Math.PI * 2 - f;
-                                sh.Adjustments[2] = (float)(f / Math.PI);
+                                sh.Adjustments[2] = (float)((180 * f) / Math.PI);
                                 sh.Adjustments[1] = c;
                                 break;
                             //--------------------------------------------------------------

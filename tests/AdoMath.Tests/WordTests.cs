@@ -215,8 +215,10 @@ public class WordTests
         Assert.Equal(2, V(X));
         Assert.Equal(7, V(Y));
         // HCENTER and VCENTER put an item's centre on the point (BoxB is 100 points square) and read it from there
-        Canvas("BoxB").AlternativeText = "HCENTER=" + B + "|VCENTER=" + B;
+        Canvas("BoxB").AlternativeText = "HCENTER=" + B + "|VCENTER=" + B + "|ANGLE1R=" + X;
+        Canvas("BoxB").Adjustments = new Core.Adjustments(0, 90);
         Click("buttonApplyCart");
+        Assert.Equal(360 - 2 * 180 / Math.PI, Canvas("BoxB").Adjustments[2], 3);   // ANGLE1R = x = 2 radians, mirrored, in degrees
         Assert.Equal(3 * 3.6f - 50, Canvas("BoxB").Left, 3);
         Assert.Equal(-3 * 3.6f - 50, Canvas("BoxB").Top, 3);
         Click("buttonReadChart");
