@@ -56,8 +56,8 @@ namespace SellaRix {
                                     break;
                                 case "HEIGHT"   : a.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
                                     break;
-                                case "RADIUS"   : a.Height = (float)x.currPar.Val*36.0f/x.ScaleM;
-                                                  a.Width  = (float)x.currPar.Val*36.0f/x.ScaleM;
+                                case "RADIUS"   : a.Height = (float)x.currPar.Val*144.0f/x.ScaleM;
+                                                  a.Width  = (float)x.currPar.Val*144.0f/x.ScaleM;
                                     break;
                                 // With Val = 2 and ScaleM = 1, both sides become 144 points.
                                 case "DIAM"     : a.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
