@@ -93,8 +93,8 @@ namespace SellaRix {
                                                   r = a.Adjustments[2];
                                                   a.Adjustments[1] = 0.0f;
                                                   a.Adjustments[2] = 360.0f;
-                                                  a.Adjustments[2] = (float)x.currPar.Val;
-                                                  a.Adjustments[1] = p;
+                                                  a.Adjustments[2] = r;
+                                                  a.Adjustments[1] = (float)x.currPar.Val;
                                     break;
                                 default:
                                     // Paragraphs.Add takes a ref object, so the note is boxed
