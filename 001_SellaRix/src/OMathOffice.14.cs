@@ -590,14 +590,16 @@ namespace SellaRix
         //=====================================
         private string Convert_Degree(double Deg)
         {
-            // Each part is truncated toward zero, not rounded. 12.5 gives 12° 30' 0", and -12.5
-            // gives -12° -30' 0", with the sign on every part.
-            int intDeg = (int)Deg;
-            double minDeg = (Deg - intDeg) * 60.0;
-            double secDeg = (minDeg - (int)minDeg) * 60.0;
+            // The value is rounded to whole seconds, then split toward zero, so 12.2 gives
+            // 12° 12' 0" and not 12° 11' 59". 12.5 gives 12° 30' 0", and -12.5 gives
+            // -12° -30' 0", with the sign on every part.
+            long secs = (long)Math.Round(Deg * 3600.0);
+            long intDeg = secs / 3600;
+            long minDeg = secs / 60 % 60;
+            long secDeg = secs % 60;
 
 
-            return intDeg.ToString() + "° " + ((int)minDeg).ToString() + "' " + ((int)secDeg).ToString() + "\"";
+            return intDeg.ToString() + "° " + minDeg.ToString() + "' " + secDeg.ToString() + "\"";
         }
     }
 }
