@@ -192,11 +192,11 @@ namespace SellaRix
                                 // An Excel cell cannot hold a Word equation: as in PrintParsExcel the
                                 // name cell is cleared and covered by a text box, and the name is
                                 // built up in the first paragraph of x.aDoc and pasted into it.
+                                Word.Range rain = x.aDoc.Paragraphs.First.Range;
                                 Excel.Range rCell = t.DataBodyRange.Cells[1, icol];
                                 rCell.Clear();
                                 Excel.Shape h1 = ((Excel.Worksheet)t.Parent).Shapes.AddTextbox(Core.MsoTextOrientation.msoTextOrientationHorizontal, rCell.Left, rCell.Top, rCell.Width, rCell.Height);
                                 h1.Name = x.currPar.Name;
-                                Word.Range rain = x.aDoc.Paragraphs.First.Range;
                                 rain.Text = x.currPar.Name;
                                 rain.Select();                             // activate
                                 rain = rain.OMaths.Add(rain);
