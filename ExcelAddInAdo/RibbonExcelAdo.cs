@@ -1,8 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 

@@ -1,5 +1,3 @@
-using System;
-
 namespace ExcelAddInAdo
 {
     public partial class ThisAddIn

@@ -1,5 +1,3 @@
-using System;
-
 namespace OMathCompXML
 {
     /// <summary>

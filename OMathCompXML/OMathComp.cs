@@ -3,14 +3,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Xml;
 using System.Xml.Xsl;
-using System.Xml.XPath;
-using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using System.Data;
-using System.Linq;
 using System.Globalization;
-using System.Xml.Serialization;
 
 namespace OMathCompXML
 {

@@ -1,10 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
-
 namespace PowerPointAddInAdo
 {
     partial class RibbonPowerPointAdo : Microsoft.Office.Tools.Ribbon.RibbonBase

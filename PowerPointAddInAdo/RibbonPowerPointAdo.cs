@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
-using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using System.Globalization;
 
@@ -10,7 +7,6 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
 using SellaRix;
-
 
 namespace PowerPointAddInAdo
 {

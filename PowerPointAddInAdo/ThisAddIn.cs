@@ -1,5 +1,3 @@
-using System;
-
 namespace PowerPointAddInAdo
 {
     public partial class ThisAddIn

@@ -1,11 +1,7 @@
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.Office.Interop.Word;
 using System;
-using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
 
 namespace SellaRix
 {

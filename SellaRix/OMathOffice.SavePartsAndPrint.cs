@@ -3,10 +3,9 @@ using System.Windows.Forms;
 using System.Xml;
 
 using Microsoft.Office.Core;
-using Shp = Microsoft.Office.Interop.Word;
-using Slt = Microsoft.Office.Interop.PowerPoint;
-using ppx = Microsoft.Office.Interop.PowerPoint;
-using Wtr = Microsoft.Office.Interop.Excel;
+using Word = Microsoft.Office.Interop.Word;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace SellaRix
 {
@@ -86,11 +85,11 @@ namespace SellaRix
             return xID;
         }
 
-        public string SavePartWordb(int Sec, Shp.Bookmark b, OMathExp x)
+        public string SavePartWordb(int Sec, Word.Bookmark b, OMathExp x)
         {
             // Like SavePartWord, but the document is the bookmark's parent and it is saved at the
             // end.
-            Shp.Document aDoc = b.Parent;
+            Word.Document aDoc = b.Parent;
             x.SetCRC();
             Microsoft.Office.Core.DocumentProperties propStore;
             Microsoft.Office.Core.CustomXMLPart xPart;
@@ -161,9 +160,9 @@ namespace SellaRix
             
         }
 
-       public string SavePartExcel(int Sec, Wtr.Worksheet w, OMathExp x)
+       public string SavePartExcel(int Sec, Excel.Worksheet w, OMathExp x)
         {
-            Wtr.Workbook aDoc = w.Parent;
+            Excel.Workbook aDoc = w.Parent;
             x.SetCRC();
             Microsoft.Office.Core.DocumentProperties propStore;
             Microsoft.Office.Core.CustomXMLPart xPart;
@@ -255,9 +254,9 @@ namespace SellaRix
             
         }
 
-        public string SavePartPPT(int Sec, ppx.Slide a, OMathExp x)
+        public string SavePartPPT(int Sec, PowerPoint.Slide a, OMathExp x)
         {
-            ppx.Presentation aDoc = a.Parent;
+            PowerPoint.Presentation aDoc = a.Parent;
             x.SetCRC();
             Microsoft.Office.Core.DocumentProperties propStore;
             Microsoft.Office.Core.CustomXMLPart xPart;
@@ -434,7 +433,7 @@ namespace SellaRix
             return n;
         }
 
-        public int PrintParsWord(Shp.Table t, OMathExp x)
+        public int PrintParsWord(Word.Table t, OMathExp x)
         {
             int n = 1;
             int nCol = 3;

@@ -1,5 +1,4 @@
 using System;
-using GDI = System.Drawing;
 using System.Windows.Forms;
 
 namespace SellaRix

@@ -1,4 +1,3 @@
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace SellaRix

@@ -1,12 +1,6 @@
 using System;
-using System.Windows.Forms;
 
-using ExcelApp = Microsoft.Office.Interop.Excel.Application;
-using ExcelWorkbook = Microsoft.Office.Interop.Excel.Workbook;
-using Excel = Microsoft.Office.Interop.Excel;
 using Word = Microsoft.Office.Interop.Word;
-using Microsoft.Win32;
-using Microsoft.Office.Core;
 
 namespace SellaRix {
     public partial class OMathOffice { 

@@ -1,10 +1,4 @@
-using System;
-using System.Windows.Forms;
-using System.Web;
 using Microsoft.Office.Interop.Excel;
-using Microsoft.Win32;
-using Microsoft.Office.Interop.Word;
-using System.Linq;
 
 namespace SellaRix
 {

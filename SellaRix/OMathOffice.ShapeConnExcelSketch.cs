@@ -1,9 +1,5 @@
-using System;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
-using Microsoft.Office.Core;
-using System.Linq;
 
 namespace SellaRix
 {

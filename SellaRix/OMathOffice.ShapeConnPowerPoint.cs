@@ -1,8 +1,3 @@
-using System;
-using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Excel;
-
 namespace SellaRix {
     public partial class OMathOffice {
         public int ShapeConnPowerPoint(OMathExp x, Microsoft.Office.Interop.PowerPoint.Slide s) {

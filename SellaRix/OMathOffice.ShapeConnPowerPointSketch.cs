@@ -1,24 +1,11 @@
-using System;
-using System.Linq;
-using Microsoft.Office.Interop.PowerPoint;
-using C = System.Math;
-using O = Microsoft.Office.Interop.PowerPoint;
-using P = Microsoft.Office.Interop.Excel;
-using S = System.String;
-using T = System.Text;
-using U = System.Linq;
-using V = System.Int32;
-using W = System.Windows.Forms;
-using X = SellaRix;
-using Y = Microsoft.Office.Interop.PowerPoint.Application;
-using Z = Microsoft.Office.Interop.Excel.Application;
-
+using System.Windows.Forms;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace SellaRix
 {
     public partial class OMathOffice
     {
-        public int ShapeConnPowerPointSketch(OMathExp x, O.Chart c)
+        public int ShapeConnPowerPointSketch(OMathExp x, PowerPoint.Chart c)
         {
             int eqPos;
             string txt1, txt2;
@@ -74,7 +61,7 @@ namespace SellaRix
                         }
                         catch
                         {
-                            W.MessageBox.Show("Assign failed:" + item.Name);
+                            MessageBox.Show("Assign failed:" + item.Name);
                         }
                     }
                 }

@@ -1,6 +1,4 @@
-using System;
 using System.Windows.Forms;
-using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 
 namespace SellaRix

@@ -1,9 +1,3 @@
-using System;
-using System.Linq;
-
-using Microsoft.Office.Interop.Word;
-
-
 namespace SellaRix
 {
     public partial class OMathOffice

@@ -1,6 +1,4 @@
 using System;
-using Microsoft.Office.Interop;
-using Microsoft.Office.Interop.PowerPoint;
 using System.Windows.Forms;
 
 namespace SellaRix

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Reflection;
 using System.Collections.Generic;
 
 using Word = Microsoft.Office.Interop.Word;

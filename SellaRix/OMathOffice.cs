@@ -1,14 +1,7 @@
-using System.Collections.Generic;     // For KeyValuePair
-using System.Drawing;                 // for BitMap
-using System.Runtime.InteropServices;
-
 using Excel = Microsoft.Office.Interop.Excel;
-using Word = Microsoft.Office.Interop.Word;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Office = Microsoft.Office.Core;
-using System.Resources;
 using System.Windows.Forms;
-
 
 namespace SellaRix {
    public partial class OMathOffice {

@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Tools.Ribbon;
 
-using System.Globalization;
 using System.Threading;
 
 using Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.Word;
 using System.Windows.Forms;
-using WordAddInAdo;
 
 using SellaRix;
 

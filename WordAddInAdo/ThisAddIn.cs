@@ -1,5 +1,3 @@
-using System;
-
 namespace WordAddInAdo
 {
     public partial class ThisAddIn
