@@ -559,9 +559,8 @@ namespace SellaRix
         {
             // Word copies the current selection, so the shape is selected first. The Replace
             // argument is left missing.
-            Microsoft.Office.Interop.Word.Shape cSh = sh;
             object fD = Type.Missing;
-            cSh.Select(ref fD);
+            sh.Select(ref fD);
             x.oWord.Selection.Copy();
 
         }

@@ -14,9 +14,9 @@ namespace SellaRix
         public int ShapeApply(OMathExp x, dynamic sh, float dpu)
         {
 
-            string n = sh.AlternativeText; // параметры задаются Alt Text фигуры
+            string txt = sh.AlternativeText; // параметры задаются Alt Text фигуры
             // Entries are separated by '|', and entries without '=' are skipped.
-            string[] arraySt = n.Split('|');
+            string[] arraySt = txt.Split('|');
 
             foreach (string s in arraySt)
             {
@@ -25,9 +25,9 @@ namespace SellaRix
                     // The split is at the first '=', so the parameter part may itself contain '='.
                     int i = s.IndexOf("=");
                     string prop = s.Substring(0, i);
-                    string p = s.Substring(i + 1);
-                    i = x.GetParameterByName(p);
-                    if (x.Prompt) MessageBox.Show("Apply: " + p + " prop:" + prop);
+                    string nam = s.Substring(i + 1);
+                    i = x.GetParameterByName(nam);
+                    if (x.Prompt) MessageBox.Show("Apply: " + nam + " prop:" + prop);
                     float par;
                     try
                     {
@@ -109,75 +109,75 @@ namespace SellaRix
                                 break;
 
                             case "HARC": // регулировать положение дуги по горизонтали
-                                float x1 = sh.Adjustments[1]; // угол первой точки
-                                float y2 = sh.Adjustments[2]; // угол второй точки
+                                float angle1 = sh.Adjustments[1]; // угол первой точки
+                                float angle2 = sh.Adjustments[2]; // угол второй точки
                                 // The arc is set to the full 0–360 range while Left is set, and
                                 // its own start and end angles are restored afterwards.
                                 sh.Adjustments[1] = 0;
                                 sh.Adjustments[2] = 360;
                                 sh.Left = left * dpu - sh.Width * dpu / 144;
-                                sh.Adjustments[1] = x1;
-                                sh.Adjustments[2] = y2;
+                                sh.Adjustments[1] = angle1;
+                                sh.Adjustments[2] = angle2;
                                 break;
                             case "VARC": // регулировать положение дуги по вертикали
 
-                                x1 = sh.Adjustments[1]; // угол первой точки
-                                y2 = sh.Adjustments[2]; // угол второй точки
+                                angle1 = sh.Adjustments[1]; // угол первой точки
+                                angle2 = sh.Adjustments[2]; // угол второй точки
                                 sh.Adjustments[1] = 0; sh.Adjustments[2] = 360;
                                 // The vertical version of HARC, following the same
                                 // full-range-then-restore order.
                                 sh.Top = top * dpu - sh.Height * dpu / 144;
-                                sh.Adjustments[1] = x1;
-                                sh.Adjustments[2] = y2;
+                                sh.Adjustments[1] = angle1;
+                                sh.Adjustments[2] = angle2;
 
                                 break;
                             case "ANGLE1R":
-                                x1 = sh.Adjustments[1]; // угол первой точки
-                                y2 = sh.Adjustments[2]; // угол второй точки
+                                angle1 = sh.Adjustments[1]; // угол первой точки
+                                angle2 = sh.Adjustments[2]; // угол второй точки
 
                                 sh.Adjustments[1] = 0; sh.Adjustments[2] = 360;
                                 // The angle is mirrored before conversion, so π/2 radians becomes
                                 // 3π/2, which is written as 270 degrees.
                                 par = 2 * (float)Math.PI - par; // если по часовой дуга
                                 sh.Adjustments[2] = (float)(180f * par / Math.PI);
-                                sh.Adjustments[1] = x1;
+                                sh.Adjustments[1] = angle1;
 
                                 break;
                             case "ANGLE1":
-                                x1 = sh.Adjustments[1]; // угол первой точки
-                                y2 = sh.Adjustments[2]; // угол второй точки
+                                angle1 = sh.Adjustments[1]; // угол первой точки
+                                angle2 = sh.Adjustments[2]; // угол второй точки
 
                                 sh.Adjustments[1] = 0; sh.Adjustments[2] = 360;
                                 // Same mirroring in degrees, so 90 becomes 270.
                                 par = 360 - par; // если против часовой
-                                sh.Adjustments[2] = (float)par;
-                                sh.Adjustments[1] = x1;
+                                sh.Adjustments[2] = par;
+                                sh.Adjustments[1] = angle1;
 
                                 break;
                             case "ANGLE2R":
-                                x1 = sh.Adjustments[1]; // угол первой точки
-                                y2 = sh.Adjustments[2]; // угол второй точки
+                                angle1 = sh.Adjustments[1]; // угол первой точки
+                                angle2 = sh.Adjustments[2]; // угол второй точки
 
                                 sh.Adjustments[1] = 0; sh.Adjustments[2] = 360;
                                 par = 2 * (float)Math.PI - par; // если по часовой дуга
-                                sh.Adjustments[2] = y2;
+                                sh.Adjustments[2] = angle2;
                                 sh.Adjustments[1] = (float)(180f * par / Math.PI);
 
                                 break;
                             case "ANGLE2":
-                                x1 = sh.Adjustments[1]; // угол первой точки
-                                y2 = sh.Adjustments[2]; // угол второй точки
+                                angle1 = sh.Adjustments[1]; // угол первой точки
+                                angle2 = sh.Adjustments[2]; // угол второй точки
 
                                 sh.Adjustments[1] = 0; sh.Adjustments[2] = 360;
                                 par = 360 - par; // если против часовой дуга
-                                sh.Adjustments[2] = y2;
-                                sh.Adjustments[1] = (float)par;
+                                sh.Adjustments[2] = angle2;
+                                sh.Adjustments[1] = par;
                                 break;
                         }
                     }
                     catch
                     {
-                        MessageBox.Show("Assign failed:" + sh.Name + " / " + p);
+                        MessageBox.Show("Assign failed:" + sh.Name + " / " + nam);
                     }
                 }
             }

@@ -8,92 +8,92 @@ namespace SellaRix {
         /// Sets one shape property in the chart for each assigned parameter that names a shape; a
         /// failure on one parameter skips only that parameter.
         /// </summary>
-        private void _ShapeReadWordSketchX (OMathExp x,Word.Chart ch) {
+        private void ShapeAssignWordSketch (OMathExp x,Word.Chart ch) {
 
-            Word.Shape  a;
-            string      b;
-            string      c = "?";
-            float       e = 1f;   // Convert Word Page XYscale to Word Points
-            float       f = 3f;   // Convert Koo Grid to Word Points (72/24)
+            Word.Shape  sh;
+            string      prop;
+            string      nam = "?";
+            float       xyScale = 1f;     // Convert Word Page XYscale to Word Points
+            float       gridScale = 3f;   // Convert Koo Grid to Word Points (72/24)
             try {
-                 float i,j,p,r;
+                 float left,top,angle1,angle2;
                  for (int s = 0; s < x.NPar; s++) {
-                    c = x.GetParameterByIndex (s+1);
+                    nam = x.GetParameterByIndex (s+1);
                     if (x.currPar.ShName != "" & x.currPar.Assign) {
                         try {
                             // An unknown shape name throws here and is swallowed by the inner
                             // catch, so the loop goes on to the next parameter.
-                            a = ch.Shapes[x.currPar.ShName];
-                            b = x.currPar.ShProperty;
+                            sh = ch.Shapes[x.currPar.ShName];
+                            prop = x.currPar.ShProperty;
                             // Both positions are computed for every property, used or not. Y is
                             // subtracted because page Top grows downward. With X0 = 10, Val = 6
-                            // and ScaleM = 2, i = 3*(10 + 3) = 39 points.
-                            i = f*(x.X0 + (float)x.currPar.Val/x.ScaleM);
-                            j = f*(x.Y0 - (float)x.currPar.Val/x.ScaleM);
-                            switch (b) {
-                                case "TEXT"     : a.TextFrame.TextRange.Text = x.currPar.Val.ToString (x.currPar.Format);
+                            // and ScaleM = 2, left = 3*(10 + 3) = 39 points.
+                            left = gridScale*(x.X0 + (float)x.currPar.Val/x.ScaleM);
+                            top = gridScale*(x.Y0 - (float)x.currPar.Val/x.ScaleM);
+                            switch (prop) {
+                                case "TEXT"     : sh.TextFrame.TextRange.Text = x.currPar.Val.ToString (x.currPar.Format);
                                     break;      
                                 // Radians to degrees, so Val = π/2 is shown as 90.
-                                case "TRAD"     : a.TextFrame.TextRange.Text = Convert_Degree (180*x.currPar.Val/Math.PI);
+                                case "TRAD"     : sh.TextFrame.TextRange.Text = Convert_Degree (180*x.currPar.Val/Math.PI);
                                     break;
-                                case "TDEG"     : a.TextFrame.TextRange.Text = Convert_Degree (x.currPar.Val);
+                                case "TDEG"     : sh.TextFrame.TextRange.Text = Convert_Degree (x.currPar.Val);
                                     break;
-                                case "LEFT"     : a.Left = i*e;
+                                case "LEFT"     : sh.Left = left*xyScale;
                                     break;
-                                case "HCENTER"  : a.Left = (i - a.Width/2.0f)*e;
+                                case "HCENTER"  : sh.Left = (left - sh.Width/2.0f)*xyScale;
                                     break;
-                                case "VCENTER"  : a.Top  = (j - a.Height/2.0f)*e;
+                                case "VCENTER"  : sh.Top  = (top - sh.Height/2.0f)*xyScale;
                                     break;
-                                case "TOP"      : a.Top  = j*e;
+                                case "TOP"      : sh.Top  = top*xyScale;
                                     break;
-                                case "WIDTH"    : a.Width = (float)x.currPar.Val*72.0f/x.ScaleM;
+                                case "WIDTH"    : sh.Width = (float)x.currPar.Val*72.0f/x.ScaleM;
                                     break;
-                                case "HEIGHT"   : a.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
+                                case "HEIGHT"   : sh.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
                                     break;
-                                case "RADIUS"   : a.Height = (float)x.currPar.Val*144.0f/x.ScaleM;
-                                                  a.Width  = (float)x.currPar.Val*144.0f/x.ScaleM;
+                                case "RADIUS"   : sh.Height = (float)x.currPar.Val*144.0f/x.ScaleM;
+                                                  sh.Width  = (float)x.currPar.Val*144.0f/x.ScaleM;
                                     break;
                                 // With Val = 2 and ScaleM = 1, both sides become 144 points.
-                                case "DIAM"     : a.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
-                                                  a.Width  = (float)x.currPar.Val*72.0f/x.ScaleM;
+                                case "DIAM"     : sh.Height = (float)x.currPar.Val*72.0f/x.ScaleM;
+                                                  sh.Width  = (float)x.currPar.Val*72.0f/x.ScaleM;
                                     break;
                                 // The arc angles are saved and opened to a full 0–360 sweep before
                                 // moving, then restored, so positioning is done on the whole
                                 // circle; the restore must come last.
-                                case "HARC"     : p = a.Adjustments[1];
-                                                  r = a.Adjustments[2];
-                                                  a.Adjustments[1] = 0.0f;
-                                                  a.Adjustments[2] = 360.0f;
-                                                  a.Left = (i - a.Width/2.0f)*e;
-                                                  a.Adjustments[1] = p;
-                                                  a.Adjustments[2] = r;
+                                case "HARC"     : angle1 = sh.Adjustments[1];
+                                                  angle2 = sh.Adjustments[2];
+                                                  sh.Adjustments[1] = 0.0f;
+                                                  sh.Adjustments[2] = 360.0f;
+                                                  sh.Left = (left - sh.Width/2.0f)*xyScale;
+                                                  sh.Adjustments[1] = angle1;
+                                                  sh.Adjustments[2] = angle2;
                                     break;
-                                case "VARC"     : p = a.Adjustments[1];
-                                                  r = a.Adjustments[2];
-                                                  a.Adjustments[1] = 0.0f;
-                                                  a.Adjustments[2] = 360.0f;
-                                                  a.Top  = (j - a.Height/2.0f)*e;
-                                                  a.Adjustments[1] = p;
-                                                  a.Adjustments[2] = r;
+                                case "VARC"     : angle1 = sh.Adjustments[1];
+                                                  angle2 = sh.Adjustments[2];
+                                                  sh.Adjustments[1] = 0.0f;
+                                                  sh.Adjustments[2] = 360.0f;
+                                                  sh.Top  = (top - sh.Height/2.0f)*xyScale;
+                                                  sh.Adjustments[1] = angle1;
+                                                  sh.Adjustments[2] = angle2;
                                     break;
-                                case "ANGLE1"   : p = a.Adjustments[1];
-                                                  r = a.Adjustments[2];
-                                                  a.Adjustments[1] = 0.0f;
-                                                  a.Adjustments[2] = 360.0f;
-                                                  a.Adjustments[2] = (float)x.currPar.Val;
-                                                  a.Adjustments[1] = p;
+                                case "ANGLE1"   : angle1 = sh.Adjustments[1];
+                                                  angle2 = sh.Adjustments[2];
+                                                  sh.Adjustments[1] = 0.0f;
+                                                  sh.Adjustments[2] = 360.0f;
+                                                  sh.Adjustments[2] = (float)x.currPar.Val;
+                                                  sh.Adjustments[1] = angle1;
                                     break;
-                                case "ANGLE2"   : p = a.Adjustments[1];
-                                                  r = a.Adjustments[2];
-                                                  a.Adjustments[1] = 0.0f;
-                                                  a.Adjustments[2] = 360.0f;
-                                                  a.Adjustments[2] = r;
-                                                  a.Adjustments[1] = (float)x.currPar.Val;
+                                case "ANGLE2"   : angle1 = sh.Adjustments[1];
+                                                  angle2 = sh.Adjustments[2];
+                                                  sh.Adjustments[1] = 0.0f;
+                                                  sh.Adjustments[2] = 360.0f;
+                                                  sh.Adjustments[2] = angle2;
+                                                  sh.Adjustments[1] = (float)x.currPar.Val;
                                     break;
                                 default:
                                     // Paragraphs.Add takes a ref object, so the note is boxed
                                     // first; the loop then continues.
-                                    object t = "Aborted:"+b;
+                                    object t = "Aborted:"+prop;
                                     x.aDoc.Paragraphs.Add (ref t);
                                     break;
                             }

@@ -14,8 +14,8 @@ namespace SellaRix
         {
             dynamic cs;
 
-            int eq;
-            string w1, w2;
+            int eqPos;
+            string tag, shapeName;
 
             // Every chart shape is scanned, and its alternative text holds tags of the form
             // KEY=ShapeName separated by '|'.
@@ -28,44 +28,44 @@ namespace SellaRix
                     if (ws.Contains("="))
                     {
                         //Находим знак равенства
-                        eq = ws.IndexOf("=");
+                        eqPos = ws.IndexOf("=");
 
                         //Отделяем слова
-                        w1 = ws.Substring(0, eq);
+                        tag = ws.Substring(0, eqPos);
                         // Only the first '=' splits the tag, so a shape name that contains '='
                         // stays whole.
-                        w2 = ws.Substring(eq + 1);
+                        shapeName = ws.Substring(eqPos + 1);
                         #region switch/case
                         // A failed tag shows its own message and the loop goes on with the next
                         // tag and shape.
                         try
                         {
                             // Keys that match no case are skipped silently.
-                            switch (w1)
+                            switch (tag)
                             {
                                 case "TEXTCONN":
-                                    cs = c.Shapes.Item(w2);
+                                    cs = c.Shapes.Item(shapeName);
                                     // This is the midpoint of the two connected shapes' top-left
                                     // corners, not their centres: Left 100 and 300 give 200.
                                     s.Left = (cs.ConnectorFormat.BeginConnectedShape.Left + cs.ConnectorFormat.EndConnectedShape.Left) / 2;
                                     s.Top = (cs.ConnectorFormat.BeginConnectedShape.Top + cs.ConnectorFormat.EndConnectedShape.Top) / 2;
                                     break;
                                 case "POINT1":
-                                    cs = c.Shapes.Item(w2);
+                                    cs = c.Shapes.Item(shapeName);
                                     // The node goes on the shape's left edge at half its height:
                                     // Top 40 and Height 20 give 50.
                                     s.Nodes.SetPosition(1, cs.Left, cs.Top + cs.Height / 2);
                                     break;
                                 case "POINT2":
-                                    cs = c.Shapes.Item(w2);
+                                    cs = c.Shapes.Item(shapeName);
                                     s.Nodes.SetPosition(2, cs.Left, cs.Top + cs.Height / 2);
                                     break;
                                 case "POINT3":
-                                    cs = c.Shapes.Item(w2);
+                                    cs = c.Shapes.Item(shapeName);
                                     s.Nodes.SetPosition(3, cs.Left, cs.Top + cs.Height / 2);
                                     break;
                                 case "POINT4":
-                                    cs = c.Shapes.Item(w2);
+                                    cs = c.Shapes.Item(shapeName);
                                     s.Nodes.SetPosition(4, cs.Left, cs.Top + cs.Height / 2);
                                     break;
                             }

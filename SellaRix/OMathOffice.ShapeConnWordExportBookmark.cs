@@ -12,7 +12,7 @@ namespace SellaRix
         public int ShapeConnWord(OMathExp x, Microsoft.Office.Interop.Word.Shape c)
         {
             int i;
-            string sh, p;
+            string tag, shapeName;
             Microsoft.Office.Interop.Word.Shape p1;
             // Shared by all items in canvas order, so a LAMBDA instruction only affects ONCONN
             // instructions read after it.
@@ -26,78 +26,78 @@ namespace SellaRix
                     if (str.Contains("="))
                     {
                         i = str.IndexOf("=");
-                        sh = str.Substring(0, i);
-                        p = str.Substring(i + 1);
+                        tag = str.Substring(0, i);
+                        shapeName = str.Substring(i + 1);
                         try
                         {
-                            switch (sh)
+                            switch (tag)
                             {
                                 case "CENTER":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.Left - sp.Width / 2;
                                     sp.Top = p1.Top - sp.Height / 2 + p1.Height / 2;
                                     break;
                                 case "LAMBDA":
-                                    float.TryParse(p, out lambda);
+                                    float.TryParse(shapeName, out lambda);
                                     break;
                                 case "ONCONN":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = (p1.ConnectorFormat.BeginConnectedShape.Left * (1f - 2 * lambda) + p1.ConnectorFormat.EndConnectedShape.Left * (1f + 2 * lambda)) / 2;
                                     sp.Top = (p1.ConnectorFormat.BeginConnectedShape.Top * (1f - 2 * lambda) + p1.ConnectorFormat.EndConnectedShape.Top * (1f + 2 * lambda)) / 2;
                                     break;
                                 case "1CONN":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.ConnectorFormat.BeginConnectedShape.Left - (p1.ConnectorFormat.EndConnectedShape.Left - p1.ConnectorFormat.BeginConnectedShape.Left) / 2;
                                     sp.Top = p1.ConnectorFormat.BeginConnectedShape.Top - (p1.ConnectorFormat.EndConnectedShape.Top - p1.ConnectorFormat.BeginConnectedShape.Top) / 2;
                                     break;
                                 case "2CONN":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.ConnectorFormat.EndConnectedShape.Left + (p1.ConnectorFormat.EndConnectedShape.Left - p1.ConnectorFormat.BeginConnectedShape.Left) / 2;
                                     sp.Top = p1.ConnectorFormat.EndConnectedShape.Top + (p1.ConnectorFormat.EndConnectedShape.Top - p1.ConnectorFormat.BeginConnectedShape.Top) / 2;
                                     break;
                                 case "TEXTCONN":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = (p1.ConnectorFormat.BeginConnectedShape.Left + p1.ConnectorFormat.EndConnectedShape.Left) / 2;
                                     sp.Top = (p1.ConnectorFormat.BeginConnectedShape.Top + p1.ConnectorFormat.EndConnectedShape.Top) / 2;
                                     break;
                                 case "UNDER":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.Left;
                                     sp.Top = p1.Top + p1.Height;
                                     break;
                                 case "OVER":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.Left;
                                     sp.Top = p1.Top - sp.Height;
                                     break;
                                 case "BEFORE":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.Left - sp.Width;
                                     sp.Top = p1.Top;
                                     break;
                                 case "AFTER":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Left = p1.Left + p1.Width;
                                     sp.Top = p1.Top;
                                     break;
                                 case "POINT1":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Nodes.SetPosition(1, p1.Left, p1.Top + p1.Height / 2);
                                     break;
                                 case "POINT2":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Nodes.SetPosition(2, p1.Left, p1.Top + p1.Height / 2);
                                     break;
                                 case "POINT3":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Nodes.SetPosition(3, p1.Left, p1.Top + p1.Height / 2);
                                     break;
                                 case "POINT4":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Nodes.SetPosition(4, p1.Left, p1.Top + p1.Height / 2);
                                     break;
                                 case "POINT5":
-                                    p1 = c.CanvasItems.Item(p);
+                                    p1 = c.CanvasItems.Item(shapeName);
                                     sp.Nodes.SetPosition(5, p1.Left, p1.Top + p1.Height / 2);
                                     break;
                                 default:

@@ -22,22 +22,22 @@ namespace SellaRix
             float val;
             int i;
             int j;
-            string cod;
+            string prop;
             string nam;
             foreach (string s in sa)
             {
                 if (s.Contains("="))
                 {
-                    // The split is at the first "=", so "LEFT=a" gives code "LEFT" and name "a".
+                    // The split is at the first "=", so "LEFT=a" gives prop "LEFT" and name "a".
                     j = s.IndexOf("=");
-                    cod = s.Substring(0, j);
+                    prop = s.Substring(0, j);
                     nam = s.Substring(j + 1);
                     i = x.GetParameterByName(nam);
                     try { valraw = (float)x.currPar.Val; }
                     catch { valraw = 0; }
                     try
                     {
-                        switch (cod)
+                        switch (prop)
                         {
                             case "TEXT":
                                 // The whole shape text is parsed. If parsing fails, TryParse
@@ -140,7 +140,7 @@ namespace SellaRix
                     {
                         // The shape name and code are reported, and the loop goes on with the next
                         // binding.
-                        MessageBox.Show("Assign failed:" + sh.Name + " / " + cod);
+                        MessageBox.Show("Assign failed:" + sh.Name + " / " + prop);
                     }
                 }
             }

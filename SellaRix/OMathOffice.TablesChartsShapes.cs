@@ -100,10 +100,10 @@ namespace SellaRix
                             // linear name such as a_1 shows in professional math form.
                             if (x.SubPrefix)
                             {
-                                Word.Range rain = t.Cell(1, icol).Range;
-                                rain.Select();                             // activate
-                                rain = rain.OMaths.Add(rain);
-                                Word.OMath omx = rain.OMaths[1];
+                                Word.Range wRng = t.Cell(1, icol).Range;
+                                wRng.Select();                             // activate
+                                wRng = wRng.OMaths.Add(wRng);
+                                Word.OMath omx = wRng.OMaths[1];
                                 omx.BuildUp();
                             }
                             if (x.BookmarkName)
@@ -191,15 +191,15 @@ namespace SellaRix
                                 // An Excel cell cannot hold a Word equation: as in PrintParsExcel the
                                 // name cell is cleared and covered by a text box, and the name is
                                 // built up in the first paragraph of x.aDoc and pasted into it.
-                                Word.Range rain = x.aDoc.Paragraphs.First.Range;
+                                Word.Range wRng = x.aDoc.Paragraphs.First.Range;
                                 Excel.Range rCell = t.DataBodyRange.Cells[1, icol];
                                 rCell.Clear();
                                 Excel.Shape h1 = ((Excel.Worksheet)t.Parent).Shapes.AddTextbox(Core.MsoTextOrientation.msoTextOrientationHorizontal, rCell.Left, rCell.Top, rCell.Width, rCell.Height);
                                 h1.Name = x.currPar.Name;
-                                rain.Text = x.currPar.Name;
-                                rain.Select();                             // activate
-                                rain = rain.OMaths.Add(rain);
-                                Word.OMath omx = rain.OMaths[1];
+                                wRng.Text = x.currPar.Name;
+                                wRng.Select();                             // activate
+                                wRng = wRng.OMaths.Add(wRng);
+                                Word.OMath omx = wRng.OMaths[1];
                                 omx.BuildUp();
                                 omx.Range.Copy();
                                 h1.TextFrame2.TextRange.Paste();
@@ -631,7 +631,7 @@ namespace SellaRix
 
         #endregion
 
-        #region ShapeNquestionMark
+        #region Shapes
         public void ShapeApplyWordCanvas(OMathExp x, Word.Shape s)
         {
             foreach (Word.Shape sti in s.CanvasItems)
