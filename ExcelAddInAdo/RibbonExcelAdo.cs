@@ -2,8 +2,8 @@ using System;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 
-using Excel_Core = Microsoft.Office.Core;
-using Excel_Interop = Microsoft.Office.Interop.Excel;
+using Office = Microsoft.Office.Core;
+using Excel = Microsoft.Office.Interop.Excel;
 using SellaRix;
 
 namespace ExcelAddInAdo
@@ -18,13 +18,13 @@ namespace ExcelAddInAdo
         int Sec;
 
         /* Reference to Excel Object Model */
-        Excel_Interop.Workbook aWB  ;
-        Excel_Interop.Worksheet aWS;
-        Excel_Interop.Application oExcel;
-        public Excel_Interop.ListObject ResultTable ;
-        public Excel_Interop.Chart ResultChart;
-        public Excel_Interop.Chart ResultSketch;
-        public Excel_Interop.Shape ResultShape;
+        Excel.Workbook aWB  ;
+        Excel.Worksheet aWS;
+        Excel.Application oExcel;
+        public Excel.ListObject ResultTable ;
+        public Excel.Chart ResultChart;
+        public Excel.Chart ResultSketch;
+        public Excel.Shape ResultShape;
 
         string docPath;
         public SellaRix.OMathExp xe;
@@ -190,7 +190,7 @@ namespace ExcelAddInAdo
             MessageBox.Show("Reset:" + aWB.Name);
             docPath = aWB.Path;
             comboBoxSection.Items.Clear();   // clear list first
-            foreach (Excel_Interop.Worksheet ss in aWB.Worksheets)
+            foreach (Excel.Worksheet ss in aWB.Worksheets)
             {
                 aWB.Application.StatusBar = "add:" + ss.Name;
                 RibbonDropDownItem item = this.Factory.CreateRibbonDropDownItem();
@@ -250,16 +250,16 @@ namespace ExcelAddInAdo
             try
             {
                 comboBoxChartName.Items.Clear();   // clear list first
-                foreach (Excel_Interop.Shape aa in aWS.Shapes)
+                foreach (Excel.Shape aShape in aWS.Shapes)
                 {
-                    aWB.Application.StatusBar = "Shape:" + aa.Name;
-                    if (aa.HasChart == Excel_Core.MsoTriState.msoTrue )
+                    aWB.Application.StatusBar = "Shape:" + aShape.Name;
+                    if (aShape.HasChart == Office.MsoTriState.msoTrue )
                     {
                         RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
-                        item1.Label = aa.Name;
+                        item1.Label = aShape.Name;
                         comboBoxChartName.Items.Add(item1);
                         // ResultChart is the first chart shape found, the one the list shows.
-                        if (comboBoxChartName.Items.Count == 1) ResultChart = (Excel_Interop.Chart)aa.Chart;
+                        if (comboBoxChartName.Items.Count == 1) ResultChart = aShape.Chart;
                     }
                 }
                 // Items[0] throws when the sheet has no chart, which lands in the catch below.
@@ -276,17 +276,17 @@ namespace ExcelAddInAdo
             {
 
                 comboBoxSketchName.Items.Clear();   // clear list first
-                foreach (Excel_Interop.Shape aa in aWS.Shapes)
+                foreach (Excel.Shape aShape in aWS.Shapes)
                 {
-                    aWB.Application.StatusBar = "Shape:" + aa.Name;
+                    aWB.Application.StatusBar = "Shape:" + aShape.Name;
                     // Sketches are chart shapes whose names begin with "Sketch"; they also appear
                     // in the chart list above.
-                    if (aa.HasChart == Excel_Core.MsoTriState.msoTrue && aa.Name.StartsWith("Sketch"))
+                    if (aShape.HasChart == Office.MsoTriState.msoTrue && aShape.Name.StartsWith("Sketch"))
                     {
                         RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
-                        item1.Label = aa.Name;
+                        item1.Label = aShape.Name;
                         comboBoxSketchName.Items.Add(item1);
-                        if (comboBoxSketchName.Items.Count == 1) ResultSketch = (Excel_Interop.Chart)aa.Chart;
+                        if (comboBoxSketchName.Items.Count == 1) ResultSketch = aShape.Chart;
                     }
                 }
                 comboBoxSketchName.Text = comboBoxSketchName.Items[0].Label;  // take first from list
@@ -302,14 +302,14 @@ namespace ExcelAddInAdo
             try
             {
                 comboBoxList.Items.Clear();   // clear list first
-                foreach (Excel_Interop.ListObject aa in aWS.ListObjects)
+                foreach (Excel.ListObject aList in aWS.ListObjects)
                 {
-                    aWB.Application.StatusBar = "List Object:" + aa.Name;
+                    aWB.Application.StatusBar = "List Object:" + aList.Name;
                     RibbonDropDownItem item1 = this.Factory.CreateRibbonDropDownItem();
-                    item1.Label = aa.Name;
+                    item1.Label = aList.Name;
                     comboBoxList.Items.Add(item1);
                     // ResultTable likewise is the first list object on the sheet.
-                    if (comboBoxList.Items.Count == 1) ResultTable = aa;
+                    if (comboBoxList.Items.Count == 1) ResultTable = aList;
                 }
                 comboBoxList.Text = comboBoxList.Items[0].Label;  // take first from list
             }
@@ -362,18 +362,18 @@ namespace ExcelAddInAdo
                 {
                     if (ResultChart.HasTitle)
                         ResultChart.ChartTitle.Text = "AdoMath:" + xe.ArgName + "(" + xe.xName + "," + xe.yName + ")";
-                    Excel_Interop.Worksheet aWSnew;
+                    Excel.Worksheet aWSnew;
                     // The sheet of an earlier click is filled again; only the first click adds one.
                     try { aWSnew = aWB.Worksheets[aWS.Name + "XY"]; }
                     catch { aWSnew = aWB.Worksheets.Add(); }
                     aWSnew.Application.ScreenUpdating = false;
                     // These switches act on the whole Excel application, not just the data sheet,
                     // and keep the fill from redrawing or recalculating per cell.
-                    aWSnew.Application.Calculation = Excel_Interop.XlCalculation.xlCalculationManual;
+                    aWSnew.Application.Calculation = Excel.XlCalculation.xlCalculationManual;
                     aWSnew.Application.DisplayStatusBar = false;
                     aWSnew.Application.EnableEvents = false;
 
-                    Excel_Interop.SeriesCollection aSerc = ResultChart.SeriesCollection();
+                    Excel.SeriesCollection seriesCollection = ResultChart.SeriesCollection();
                     if (Cum)
                     {
                         MessageBox.Show("Old Series keeped:");
@@ -382,9 +382,9 @@ namespace ExcelAddInAdo
                     {
                         // Without Cumulative the chart is cut to Ny + 1 series, deleting from the
                         // end so the remaining indexes stay valid.
-                        while (aSerc.Count > xe.Ny + 1)
+                        while (seriesCollection.Count > xe.Ny + 1)
                         {
-                            aSerc.Item(aSerc.Count).Delete();
+                            seriesCollection.Item(seriesCollection.Count).Delete();
                         }
                     }
                     // The sheet is named after the current one plus "XY"; Excel rejects a sheet
@@ -395,7 +395,7 @@ namespace ExcelAddInAdo
                     // Screen updating, calculation, the status bar and events come back before
                     // the chart is rebound, so the new source shows.
                     aWSnew.Application.ScreenUpdating = true;
-                    aWSnew.Application.Calculation = Excel_Interop.XlCalculation.xlCalculationAutomatic;
+                    aWSnew.Application.Calculation = Excel.XlCalculation.xlCalculationAutomatic;
                     aWSnew.Application.DisplayStatusBar = true;
                     aWSnew.Application.EnableEvents = true;
                     // The source is the Nx by Ny block starting at B2; Nx = 10 and Ny = 3 gives
@@ -407,7 +407,7 @@ namespace ExcelAddInAdo
                     xo.ChartParsExcel(ResultChart, Log, Cum, xe);
                     // The chart type is reset only when old series were not kept, so a cumulative
                     // chart keeps its type.
-                    if(!Cum) ResultChart.ChartType = Excel_Interop.XlChartType.xlXYScatterSmooth; 
+                    if(!Cum) ResultChart.ChartType = Excel.XlChartType.xlXYScatterSmooth; 
                 }
                 if(xe.Prompt)
                     MessageBox.Show("Excel Chart finished.");
@@ -424,7 +424,7 @@ namespace ExcelAddInAdo
                 bool Log = checkBoxLog.Checked;
                 bool Cum = checkBoxCumulative.Checked;
                 xo.ChartParsExcel(ResultSketch, Log, Cum, xe);
-                if (!Cum) ResultSketch.ChartType = Excel_Interop.XlChartType.xlXYScatterSmooth;
+                if (!Cum) ResultSketch.ChartType = Excel.XlChartType.xlXYScatterSmooth;
             }
             else
             {
@@ -531,7 +531,7 @@ namespace ExcelAddInAdo
             try
             {
                 string ss = comboBoxChartName.Text;
-                ResultChart = (Excel_Interop.Chart)aWS.Shapes.Item(ss).Chart;
+                ResultChart = aWS.Shapes.Item(ss).Chart;
                 MessageBox.Show("Chart found: " + ResultChart.Name);
                 ResultChart.Refresh();
                 ResultChart.Select( Type.Missing );
@@ -548,8 +548,8 @@ namespace ExcelAddInAdo
         {
             try
             {
-                string ss = (string)comboBoxSketchName.Text;
-                ResultSketch = (Excel_Interop.Chart)aWS.Shapes.Item(ss).Chart;
+                string ss = comboBoxSketchName.Text;
+                ResultSketch = aWS.Shapes.Item(ss).Chart;
                 MessageBox.Show("Sketch found OK: " + ResultSketch.Name);
                 ResultSketch.Refresh();
                 // Own try so a sketch whose shapes fail to list stays the current sketch.
@@ -559,7 +559,7 @@ namespace ExcelAddInAdo
                     comboBoxShapeName.Text = "-";  // clear dummy
                     editBoxAltText.Text = "";  // clear dummy
                     editBoxShapeName.Text = "";  // clear dummy
-                    foreach (Excel_Interop.Shape xx in ResultSketch.Shapes)
+                    foreach (Excel.Shape xx in ResultSketch.Shapes)
                     {
                         // Shapes with empty names are not listed.
                         if (xx.Name.Length > 0)
@@ -713,7 +713,7 @@ namespace ExcelAddInAdo
                 // Only the untransposed layout is read back.
                 if ( xe.Trans == false )
                 {
-                    Excel_Interop.Range aRange = null;
+                    Excel.Range aRange = null;
                     string parvalue ;
 
                     // Rows index DataBodyRange; rows 2 to ListRows.Count are read, as PrintParsExcel
@@ -722,14 +722,14 @@ namespace ExcelAddInAdo
                     {
                         try 
                         { 
-                            aRange = (Excel_Interop.Range) ResultTable.DataBodyRange.Cells[row, ResultTable.ListColumns.Count];
+                            aRange = (Excel.Range) ResultTable.DataBodyRange.Cells[row, ResultTable.ListColumns.Count];
                             // Text is the displayed cell text, so the number format and current
                             // culture decide whether TryParse accepts it. The text, not val, is
                             // handed on.
                             aux = aRange.Text;  // "3"
                             if (double.TryParse(aux, out val))
                             {
-                                aRange = (Excel_Interop.Range)ResultTable.DataBodyRange.Cells[row, 2];
+                                aRange = (Excel.Range)ResultTable.DataBodyRange.Cells[row, 2];
                                 // Column 2 holds the parameter name and the last column its value;
                                 // rows with non-numeric values are skipped.
                                 parname = aRange.Text;  // "b"
@@ -898,18 +898,18 @@ namespace ExcelAddInAdo
 
         private void buttonSaveFile_Click(object sender, RibbonControlEventArgs e)
         {
-            string ssf = aWB.FullName;
+            string fullName = aWB.FullName;
             // Used only when the full name has no dot; Path and Name are joined with no separator.
-            string sapp = aWB.Path + aWB.Name + "_Sheet" + Sec.ToString() + ".xml";
-            int idx = ssf.LastIndexOf(".");
+            string fileName = aWB.Path + aWB.Name + "_Sheet" + Sec.ToString() + ".xml";
+            int idx = fullName.LastIndexOf(".");
             if (idx > 0)
             {
                 // Book.xlsx with Sec 2 gives Book_Sheet2.xml beside it. Only the last dot counts,
                 // so dots earlier in the path stay.
-                sapp = ssf.Substring(0, idx) + "_Sheet" + Sec.ToString() + ".xml";
+                fileName = fullName.Substring(0, idx) + "_Sheet" + Sec.ToString() + ".xml";
             }
 
-            xe.SaveFile(sapp);
+            xe.SaveFile(fileName);
         }
 
         private void buttonCopyPars_Click(object sender, RibbonControlEventArgs e)
@@ -919,7 +919,7 @@ namespace ExcelAddInAdo
 
             // The source sheet is found by the name typed in the Copy box and read with the
             // current Sec index.
-            Excel_Interop.Worksheet axWS = aWB.Worksheets[editBoxNameCopy.Text];
+            Excel.Worksheet axWS = aWB.Worksheets[editBoxNameCopy.Text];
 
             xo.LoadPartExcel(Sec, axWS, xp);
             int nn = xp.Evaluate();
@@ -1030,8 +1030,8 @@ namespace ExcelAddInAdo
         {
             try
             {
-                string ss = (string)comboBoxShapeName.Text;
-                ResultShape = (Excel_Interop.Shape)ResultSketch.Shapes.Item(ss);
+                string ss = comboBoxShapeName.Text;
+                ResultShape = ResultSketch.Shapes.Item(ss);
                 ResultShape.Select(Type.Missing); 
                 editBoxShapeName.Text = ResultShape.Name;
                 editBoxAltText.Text = ResultShape.AlternativeText;

@@ -73,14 +73,14 @@ namespace PowerPointAddInAdo
             aSlide = aPPT.Slides[Sec];
             docPath = aPPT.Path;
 
-            OpenFileDialog Load = new OpenFileDialog
+            OpenFileDialog Dlg = new OpenFileDialog
             {
                 Multiselect = false,
                 DefaultExt = "XML",
                 ValidateNames = true,
                 Filter = "AdoMath Compiled OMath - XML | *AdoMath*.xml",
             };
-            if (Load.ShowDialog() == DialogResult.OK)
+            if (Dlg.ShowDialog() == DialogResult.OK)
             {
                 // With KeepInit, the slide's stored expression is loaded into xp first, and after
                 // the file is loaded its values are carried over into xe by KeepParsFrom.
@@ -91,7 +91,7 @@ namespace PowerPointAddInAdo
                     xp.Evaluate();
 
                     xe.Init();
-                    xe.LoadFile(Load.FileName);
+                    xe.LoadFile(Dlg.FileName);
                     int n = xe.Evaluate();
                     xe.GetParameters();
                     System.Windows.Forms.MessageBox.Show("ne:" + n.ToString());
@@ -100,7 +100,7 @@ namespace PowerPointAddInAdo
                 else
                 {
                     xe.Init();
-                    xe.LoadFile(Load.FileName);
+                    xe.LoadFile(Dlg.FileName);
                 }
 
                 // These nodes are taken from the loaded file's document, so they refer to the
@@ -315,14 +315,14 @@ namespace PowerPointAddInAdo
             try
             {
                 comboBoxParts.Items.Clear(); comboBoxParts.Text = "-";
-                foreach (Office.DocumentProperty xPart in (Office.DocumentProperties)aPPT.CustomDocumentProperties)
+                foreach (Office.DocumentProperty docprop in (Office.DocumentProperties)aPPT.CustomDocumentProperties)
                 {
-                    aPPT.Application.Caption = "Property:" + xPart.Name;
+                    aPPT.Application.Caption = "Property:" + docprop.Name;
                     Microsoft.Office.Tools.Ribbon.RibbonDropDownItem item =
                         Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
                     // The label shows "Name: Value" for display only and is never used to look the
                     // property up.
-                    item.Label = xPart.Name + ": " + xPart.Value;
+                    item.Label = docprop.Name + ": " + docprop.Value;
                     comboBoxParts.Items.Add(item);
                 }
                 comboBoxParts.Text = comboBoxParts.Items[0].Label;
@@ -675,7 +675,7 @@ namespace PowerPointAddInAdo
             if (!xe.Trans)
             {
                 double dm;
-                string saa, sbb;
+                string valText, nam;
                 // Reads rows 2 through Count, as PrintParsPPT writes them: column 2 holds the name
                 // and the last column the value. Cells that are not numeric in the current culture
                 // are skipped. Tables in Trans layout are not read back.
@@ -683,11 +683,11 @@ namespace PowerPointAddInAdo
                 {
                     try
                     {
-                        saa = ResultTable.Cell(r, ResultTable.Columns.Count).Shape.TextFrame.TextRange.Text;
-                        if (double.TryParse(saa, out dm))
+                        valText = ResultTable.Cell(r, ResultTable.Columns.Count).Shape.TextFrame.TextRange.Text;
+                        if (double.TryParse(valText, out dm))
                         {
-                            sbb = ResultTable.Cell(r, 2).Shape.TextFrame.TextRange.Text;
-                            xe.SetParamValueInit(sbb, saa);
+                            nam = ResultTable.Cell(r, 2).Shape.TextFrame.TextRange.Text;
+                            xe.SetParamValueInit(nam, valText);
                         }
                     }
                     catch { }

@@ -91,7 +91,7 @@ namespace WordAddInAdo
             ResultSketch = null;
             // Reset always rebinds to the active document and to its first section.
             aDoc = Globals.ThisAddIn.Application.ActiveDocument;
-            aSec = (Section)aDoc.Sections[1];
+            aSec = aDoc.Sections[1];
             aDoc.Activate();
             xe.aDoc = aDoc;
             xp.aDoc = aDoc;
@@ -287,7 +287,7 @@ namespace WordAddInAdo
             aDoc.Activate();
             // Sec must be a valid 1-based section index here. swr becomes that section's range,
             // and comboBoxList looks up tables within it.
-            aSec = (Section)aDoc.Sections[Sec];
+            aSec = aDoc.Sections[Sec];
             swr = aSec.Range;
             docPath = aDoc.Path;
 
@@ -667,7 +667,7 @@ namespace WordAddInAdo
             docPath = aDoc.Path;
             try
             {
-                aSec = (Section)aDoc.Sections[Sec];
+                aSec = aDoc.Sections[Sec];
             }
             catch
             {
@@ -1009,8 +1009,8 @@ namespace WordAddInAdo
         private void button1_Click(object sender, RibbonControlEventArgs e)
         {
             MessageBox.Show("Start");
-            var currentPresentation = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("word.Application");
-            MessageBox.Show(currentPresentation.ActiveDocument.Name);
+            var wordApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("word.Application");
+            MessageBox.Show(wordApp.ActiveDocument.Name);
 
             try
             {
@@ -1066,8 +1066,8 @@ namespace WordAddInAdo
             try
             {
                 MessageBox.Show("Running Word");
-                var currentPresentation = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
-                MessageBox.Show(currentPresentation.ActiveDocument.Name);
+                var wordApp = (Microsoft.Office.Interop.Word.Application)Marshal.GetActiveObject("Word.Application");
+                MessageBox.Show(wordApp.ActiveDocument.Name);
             }
             catch
             {
