@@ -998,12 +998,12 @@ namespace WordAddInAdo
         }
 
         /// <summary>
-        /// Typing in the Copy box sets BookNameCopy, the copy source's prefix. BookName, the prefix
-        /// that the parts, dialog and export handlers hand to xe, stays as it is.
+        /// The Copy box names the copy source that CopyPars reads, and, as BookName, the bookmark
+        /// that the exports write to and that Load/Save Parts use.
         /// </summary>
         private void editBoxNameCopy_TextChanged(object sender, RibbonControlEventArgs e)
         {
-            BookNameCopy = editBoxNameCopy.Text;
+            BookName = editBoxNameCopy.Text;
         }
 
         private void button1_Click(object sender, RibbonControlEventArgs e)

@@ -301,9 +301,6 @@ public class WordTests
     [Fact]
     public void CopyParsTakesTheValuesOfThePreviousSection()
     {
-        C<RibbonEditBox>("editBoxNameCopy").SetTextByUser("Calc");   // the copy source's prefix
-        Click("buttonLoadParts");
-        Assert.Equal(5, V(Y));   // the section's own part is still the working one
         Pick("comboBoxSection", "2");
         Assert.Equal(0, V(W));
         Click("buttonCopyPars");
@@ -337,6 +334,10 @@ public class WordTests
         Pick("comboBoxBook", "Calc");
         Assert.Equal(5, V(Y));
         Assert.Equal(new[] { "Calc" }, Labels(Box("comboBoxBook")));
+        C<RibbonEditBox>("editBoxNameCopy").SetTextByUser("New2");   // a bookmark the document lacks
+        Assert.Contains("Exported to Bookmark: New2", Click("buttonExportWord").Texts);
+        Assert.Equal(1, doc.Bookmarks["New2"].Range.OMaths.Count);
+        Assert.Contains("CustomPartID_New2", File.ReadAllText(doc.FullName));
     }
 
     [Fact]
